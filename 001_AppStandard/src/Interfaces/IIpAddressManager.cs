@@ -1,0 +1,9 @@
+using System;
+
+namespace AppStandard.Interfaces
+{
+    public interface IIpAddressManager
+    {
+        String GetIpAddress();
+    }
+}

@@ -1,0 +1,12 @@
+namespace AppStandard.Interfaces
+{
+    public interface ILocale
+    {
+        /// <summary>
+        /// Returns the current locale identifier.
+        /// </summary>
+        string GetCurrent();
+
+        void SetLocale();
+    }
+}

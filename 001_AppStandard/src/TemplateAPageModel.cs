@@ -1,0 +1,85 @@
+using FreshMvvm;
+using Acr.UserDialogs;
+using System;
+using System.Collections.Generic;
+using Xamarin.Forms;
+using AppStandard.Enums;
+using AppStandard.Model;
+using AppStandard.Interfaces;
+using AppStandard.Helper;
+using FFImageLoading.Forms;
+
+namespace AppStandard
+{
+    /// <summary>
+    /// Editor for layout 1001; shared editing logic lives in TemplateBaseClass.
+    /// </summary>
+    public class TemplateAPageModel : TemplateBaseClass
+    {
+        public TemplateAPageModel(IDatabase database, ILocalFileSystem localFileSystem, IUserDialogs userDialogs) : base()
+        {
+            databaseService = database;
+            this.localFileSystem = localFileSystem;
+            userDialogService = userDialogs;
+            imageDict = new Dictionary<string, CachedImage>();
+        }
+
+        /// <summary>
+        /// A PCTemplate starts a new draft; a string of the form
+        /// "LoadTemplateMode_dbKey_nr_displayName" reopens a saved draft. Errors are reported to
+        /// App Center.
+        /// </summary>
+        public override void Init(object initData)
+        {
+            base.Init(initData);
+
+            try
+            {
+                var pcTemplate = initData as PCTemplate;
+
+                if (pcTemplate != null)
+                {
+                    App.CurrentTemplate = new PCTemplate();
+                    App.CurrentTemplate = pcTemplate;
+                    
+                    DateTime now = DateTime.Now;
+                    App.CurrentTemplate.Price = pcTemplate.Price;
+                    App.CurrentTemplate.VideoPrice = pcTemplate.VideoPrice;
+                    // The draft key joins layout number and start time with '#', e.g.
+                    // "TID1001#3.5.2021 14:07:09"; the preview page reads the part after '#' as
+                    // the date.
+                    App.CurrentTemplate.DraftDBKey = "TID" + pcTemplate.Nr + "#" + string.Format("{0:d.M.yyyy HH:mm:ss}", now);
+                }
+                else
+                {
+                    if (initData != null)
+                    { 
+                        // The key and names must not contain '_', or the fields shift; fewer than
+                        // four parts throws.
+                        string[] arr = initData.ToString().Split('_');
+                        string loadMode = arr[0];
+                        string dbKey = arr[1];
+                        string templateName = arr[2];
+                        string templateDisplayName = arr[3];
+
+                        if (loadMode == "LoadTemplateMode")
+                        {
+                            App.CurrentTemplate.DisplayName = templateDisplayName;
+                            App.CurrentTemplate.Nr = templateName;
+                            App.CurrentTemplate.Logo = Definitions.TemplateLogo;
+                            App.CurrentTemplate.DraftDBKey = dbKey;
+                            LoadTemplateData(dbKey);
+                        }
+                    }
+                }
+
+                SetLayoutBoundsImageInfo(App.CurrentTemplate.Nr);
+
+            }
+            catch(Exception ex)
+            {
+                Microsoft.AppCenter.Crashes.Crashes.TrackError(ex);
+            }
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace AppStandard
+{
+    public partial class VoucherPage : ContentPage
+    {
+        public VoucherPage()
+        {
+            // Builds the XAML layout; UserName stays null before this call.
+            InitializeComponent();
+        }
+    }
+}
