@@ -3,7 +3,7 @@ using AppStandard.Helper;
 using AppStandard.Interfaces;
 using AppStandard.Model;
 using Xamarin.Forms;
-using TranslationTables = AppStandard.Resources.TranslationTables;
+using TranslationTables = AppStandard.TranslationTables;
 using Plugin.Permissions.Abstractions;
 using Plugin.Permissions;
 using Microsoft.AppCenter.Crashes;

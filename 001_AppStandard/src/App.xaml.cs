@@ -8,8 +8,6 @@ using Acr.UserDialogs;
 using AppStandard.Model;
 using System.Net.Http;
 using AppStandard.Model.RestAPI;
-using AppStandard.Controls;
-using AppStandard.Model.PostcardSKU;
 using System.Collections.Generic;
 using Plugin.NetStandardStorage.Abstractions.Interfaces;
 using Plugin.NetStandardStorage.Abstractions.Types;
@@ -17,8 +15,6 @@ using Microsoft.AppCenter;
 using Microsoft.AppCenter.Analytics;
 using Microsoft.AppCenter.Crashes;
 using Microsoft.AppCenter.Push;
-using Realms;
-using AppStandard.Model.Draft;
 
 namespace AppStandard
 {
@@ -27,7 +23,8 @@ namespace AppStandard
         public enum LanguageType
         {
             NotSet = 0,
-            German = 1
+            German = 1,
+            EnglishUS = 2
         }
 
         public static LanguageType Language;
@@ -45,7 +42,7 @@ namespace AppStandard
         public static bool CustomStamp = false;
         public static bool PostcardTextMaxHeightTimerActive = false;
         public static bool CurrentTemplateSavedAsDraft = true;
-        public static AppStandard.Services.GallavoService GallavoService { get; set; }
+        public static IGallavoService GallavoService { get; set; }
 
         public static Model.RestAPI.RestUser.REST_User LoginUser { get; set; }
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Xamarin.Essentials;
-using AppStandard.Resx;
 using Acr.UserDialogs;
 using FreshMvvm;
 using Microsoft.AppCenter.Crashes;

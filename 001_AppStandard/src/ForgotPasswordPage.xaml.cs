@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using Xamarin.Forms;
-using Realms;
 using FFImageLoading.Forms;
 using Acr.UserDialogs;
 

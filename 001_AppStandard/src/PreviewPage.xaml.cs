@@ -7,7 +7,6 @@ using System.Threading;
 using System.Threading.Tasks;
 
 using Plugin.Messaging;
-using Realms;
 
 using SkiaSharp;
 using SkiaSharp.Views.Forms;

@@ -93,7 +93,7 @@ namespace AppStandard
                 // Pops to root, switches to page index 2, then pops to root again so that tab's
                 // stack also starts at its root.
                 await CoreMethods.PopToRoot(false);
-                App.SetPageIndex(appPageIndex: 2);
+                App.SetPageIndex(2);
 
                 await CoreMethods.PopToRoot(false);
 

@@ -6,6 +6,11 @@ namespace AppStandard
 {
     public partial class RegisterPage : ContentPage
     {
+        // The named elements; there is no RegisterPage.xaml, InitializeComponent below creates them.
+        private ViewCell TableSectionViewCell_PersonalData, TableSectionViewCell_InvoiceAddress, TableSectionViewCell_Password, TableSectionViewCell_AGB;
+        private EmailNullableValidatorBehavior emailValidator;
+        private Entry StreetEntry, CityEntry;
+
         /// <summary>
         /// Builds the view tree in code. The named cells, StreetEntry, CityEntry and emailValidator
         /// are created and registered in a name scope first, because the section builders below
@@ -122,10 +127,10 @@ namespace AppStandard
 
             AddIcon(grid, "place.png", 0);
             var streetLayout = new StackLayout { Orientation = StackOrientation.Horizontal };
-            // Street, street number, postal code and city all bind their background to the same
-            // CheckPostalCodeColor, so one validation state colours the whole address block.
-            streetLayout.Children.Add(ConfigureEntry(StreetEntry, "Street", "CheckPostalCodeColor", "StreetPlaceholder", Keyboard.Text));
-            var streetNrEntry = ConfigureEntry(new Entry(), "StreetNr", "CheckPostalCodeColor", "StreetNrPlaceholder", Keyboard.Text);
+            // Street, street number, postal code and city each bind their background to their own
+            // Check...Color, so each missing field is marked on its own.
+            streetLayout.Children.Add(ConfigureEntry(StreetEntry, "Street", "CheckStreetColor", "StreetPlaceholder", Keyboard.Text));
+            var streetNrEntry = ConfigureEntry(new Entry(), "StreetNr", "CheckStreetNrColor", "StreetNrPlaceholder", Keyboard.Text);
             streetNrEntry.WidthRequest = 50;
             streetNrEntry.HorizontalOptions = LayoutOptions.EndAndExpand;
             streetLayout.Children.Add(streetNrEntry);
@@ -139,7 +144,7 @@ namespace AppStandard
             var postalCodeEntry = ConfigureEntry(new Entry(), "PostalCode", "CheckPostalCodeColor", "PostalCodePlaceholder", Keyboard.Numeric);
             postalCodeEntry.WidthRequest = 70;
             cityLayout.Children.Add(postalCodeEntry);
-            cityLayout.Children.Add(ConfigureEntry(CityEntry, "City", "CheckPostalCodeColor", "CityPlaceholder", Keyboard.Text));
+            cityLayout.Children.Add(ConfigureEntry(CityEntry, "City", "CheckCityColor", "CityPlaceholder", Keyboard.Text));
             AddToGrid(grid, cityLayout, 2, 1);
 
             return CreateSection("InvoiceAddressTitle", TableSectionViewCell_InvoiceAddress, 130, grid);
@@ -278,7 +283,7 @@ namespace AppStandard
 
         /// <summary>
         /// Every row added here reads the shared PlattformRowHeight resource, so
-        /// Application.Current.Resources must contain that key as a GridLength before the page is
+        /// Application.Current.Resources must contain that key (an OnPlatform of GridLength) before the page is
         /// built. Otherwise the indexer lookup or the cast fails.
         /// </summary>
         private static void AddPlatformRows(Grid grid, int count)
@@ -286,7 +291,7 @@ namespace AppStandard
             for (int i = 0; i < count; i++)
             {
                 // The resource is looked up once per row. A count of zero adds no rows.
-                grid.RowDefinitions.Add(new RowDefinition { Height = (GridLength)FindStaticResource("PlattformRowHeight") });
+                grid.RowDefinitions.Add(new RowDefinition { Height = (GridLength)(OnPlatform<GridLength>)FindStaticResource("PlattformRowHeight") });
             }
         }
 
@@ -363,7 +368,7 @@ namespace AppStandard
         private static object FindStaticResource(string key)
         {
             // The indexer throws if the key is missing, rather than returning null. The callers
-            // then cast the result directly to Color or GridLength.
+            // then cast the result to Color, or through OnPlatform to GridLength.
             return Application.Current.Resources[key];
         }
     }

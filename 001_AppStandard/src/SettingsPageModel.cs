@@ -10,7 +10,6 @@ using Xamarin.Essentials;
 using Microsoft.AppCenter.Crashes;
 using Acr.UserDialogs;
 using AppStandard.Interfaces;
-using Realms;
 
 namespace AppStandard
 {

@@ -143,7 +143,7 @@ namespace AppStandard
                         {
                             // Reading ID here throws when the item is null, and that exception
                             // goes to crash tracking.
-                            int selID = selectedItem.ID;
+                            string selID = selectedItem.ID;
                             App.CurrentTemplate.Nr = selectedItem.Nr;
                         }
                         catch (Exception ex)

@@ -3,7 +3,6 @@ using Acr.UserDialogs;
 using System;
 using System.Collections.Generic;
 using Xamarin.Forms;
-using AppStandard.Enums;
 using AppStandard.Model;
 using AppStandard.Interfaces;
 using AppStandard.Helper;

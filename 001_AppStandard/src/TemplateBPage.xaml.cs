@@ -5,7 +5,6 @@ using DLToolkit.Forms.Controls;
 using FFImageLoading.Forms;
 using Plugin.Media;
 using Plugin.Media.Abstractions;
-using Realms;
 using Xamarin.Forms;
 using Xamarin.Essentials;
 

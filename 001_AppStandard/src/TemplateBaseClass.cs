@@ -18,7 +18,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using CarouselView.FormsPlugin.Abstractions;
-using Realms;
 
 namespace AppStandard
 {

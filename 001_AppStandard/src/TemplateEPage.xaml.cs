@@ -1,5 +1,4 @@
 using FFImageLoading.Forms;
-using FreshIOC;
 using Microsoft.AppCenter.Analytics;
 using Microsoft.AppCenter.Crashes;
 using System;

@@ -7,6 +7,7 @@ using System.Threading.Tasks;
 using Xamarin.Forms;
 using SkiaSharp.Views.Forms;
 using AppStandard.Helper;
+using AppStandard.Model;
 
 namespace AppStandard
 {

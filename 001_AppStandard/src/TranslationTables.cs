@@ -10,18 +10,9 @@ using FreshMvvm;
 
 using AppStandard.Interfaces;
 using AppStandard.Model;
-using AppStandard.Model.Realm;
-using AppStandard.PageModels;
-using AppStandard.PayPal;
-using AppStandard.Resources;
 using Plugin.Messaging;
-using com.gallavo.opensale;
 using Acr.UserDialogs;
-using com.gallavo.arcampus;
-using com.gallavo.backupapp.ws;
 using Plugin.NetStandardStorage.Abstractions;
-using com.gallavo.opensale.ws;
-using com.gallavo.security;
 using Microsoft.AppCenter.Crashes;
 using Microsoft.AppCenter.Analytics;
 using System.Runtime.Serialization.Json;

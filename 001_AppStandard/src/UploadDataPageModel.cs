@@ -12,7 +12,6 @@ using AppStandard.Model;
 using AppStandard.Model.InvoiceXml;
 using AppStandard.Model.GallavoOrderXml;
 using AppStandard.Model.GallavoService;
-using AppStandard.Resx;
 using Acr.UserDialogs;
 using FreshMvvm;
 using Microsoft.AppCenter.Crashes;
@@ -89,7 +88,7 @@ namespace AppStandard
                                 Crashes.TrackError(exp);
                             }
                         }
-                        if (Connectivity.NetworkAccess == NetworkAccess.Internet)
+                        if (Connectivity.NetworkAccess == Xamarin.Essentials.NetworkAccess.Internet)
                         {
                             // A null result means the connection was lost, and the user has
                             // already been alerted inside the worker. False means the service

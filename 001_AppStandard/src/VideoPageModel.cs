@@ -1,4 +1,5 @@
 using FormsVideoLibrary;
+using AppStandard.Model;
 using FreshMvvm;
 using System;
 using Xamarin.Forms;

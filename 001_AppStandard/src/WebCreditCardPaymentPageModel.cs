@@ -1,5 +1,4 @@
 using System;
-using AppStandard.Resx;
 using Acr.UserDialogs;
 using FreshMvvm;
 using Xamarin.Forms;

@@ -28,7 +28,7 @@ namespace AppStandard.Interfaces
         /// gets user information for a particular user using his login and password
         /// </summary>
         /// <returns>the user including all information</returns>
-        Task<RestUser.REST_User> GetUser(string login, string password);
+        Task<Model.RestAPI.RestUser.REST_User> GetUser(string login, string password);
 
         /// <summary>
         /// sends email to user to login, if he has forgotten his password
