@@ -55,7 +55,7 @@ namespace AppStandard
                     // trat als Uri-String auf = ????.mp4 / ohne Serverangabe
                     string videoUri = string.Empty;
                     // URLs already on the files server are used as they are.
-                    if (videoURI.StartsWith("https://pcbackend.example/files/", StringComparison.InvariantCultureIgnoreCase))
+                    if (videoURI.StartsWith(Definitions.VideoUploadServer, StringComparison.InvariantCultureIgnoreCase))
                     {
                         videoUri = videoURI;
                     }
