@@ -4,8 +4,9 @@ using Xamarin.Forms;
 namespace AppStandard
 {
     /// <summary>
-    /// Entry behavior whose IsValid tells whether the text is empty or an e-mail address. A change
-    /// of IsValid raises PropertyChanged, which the pages handle.
+    /// Entry behavior whose IsValid tells whether the text is empty or an e-mail address. Every check
+    /// raises PropertyChanged for IsValid, also when the result is unchanged: the pages copy IsValid
+    /// into their page model, which starts out invalid.
     /// </summary>
     public class EmailNullableValidatorBehavior : Behavior<Entry>
     {
@@ -41,7 +42,12 @@ namespace AppStandard
 
         void Validate(string text)
         {
-            IsValid = string.IsNullOrEmpty(text) || EmailRegex.IsMatch(text.Trim());
+            bool valid = string.IsNullOrEmpty(text) || EmailRegex.IsMatch(text.Trim());
+            if (valid == IsValid)
+            {
+                OnPropertyChanged(nameof(IsValid));
+            }
+            IsValid = valid;
         }
     }
 }

@@ -23,11 +23,10 @@ namespace AppStandard
                 var toAddress = new List<string>();
                 toAddress.Add(TranslationTables.Translate("EMailReceiverAddress"));
 
-                // Subject and body use the same translated text.
                 await Email.ComposeAsync(new EmailMessage
                 {
                     Subject = TranslationTables.Translate("EMailSubject"),
-                    Body = TranslationTables.Translate("EMailSubject"),
+                    Body = TranslationTables.Translate("EMailBody"),
                     To = toAddress
                 });
             }

@@ -242,10 +242,10 @@ namespace AppStandard
         }
 
         /// <summary>
-        /// Marks each empty or whitespace-only required field pink and returns false if any is
-        /// missing. Company, additional address info and salutation are optional. Trim requires
-        /// non-null values, which the constructor ensures by starting every field as an empty
-        /// string.
+        /// Marks each empty or whitespace-only required field, and an e-mail address that the page's
+        /// validator rejects, pink and returns false if any is missing. Company, additional address
+        /// info and salutation are optional. Trim requires non-null values, which the constructor
+        /// ensures by starting every field as an empty string.
         /// </summary>
         bool CheckMandatoryFields()
         {
@@ -271,7 +271,7 @@ namespace AppStandard
                 CheckLastNameColor = Color.LightPink;
                 contentComplete = false;
             }
-            if (EMailAddress.Trim() == string.Empty)
+            if (EMailAddress.Trim() == string.Empty || !EMailAddressValid)
             {
                 CheckEMailColor = Color.LightPink;
                 contentComplete = false;

@@ -225,8 +225,9 @@ namespace AppStandard
                 App.CurrentTemplate.LayoutBoundsInfo.TemplateNr = App.CurrentTemplate.Nr;
 
                 App.CurrentTemplate.ImageIDPathDict.Clear();
-                // Image slots are numbered from 1 and named "Image1", "Image2", ... to match the
-                // keys in ImageHashcodeReverseMappingDict and the layout keys.
+                // Image slots are numbered from 1 and named "Image1", "Image2", ... as in the layout
+                // keys. The copy is keyed by these names, not by the hash codes of whichever
+                // template page was built last, which may have other slots.
                 for (int i = 1; i <= countImages; i++)
                 {
                     string key_ImageIDPath = "TemplateData_Image" + i + "_" + draftID;
@@ -235,8 +236,7 @@ namespace AppStandard
                     // the layout entry is added for it.
                     if (imagePath != string.Empty)
                     {
-                        // Add throws if two slots map to the same hash code.
-                        App.CurrentTemplate.ImageIDPathDict.Add(App.ImageHashcodeReverseMappingDict["Image" + i], imagePath);
+                        App.CurrentTemplate.ImageIDPathDict.Add("Image" + i, imagePath);
                     }
 
                     string key_LayoutImageHashCode = "TemplateData_Draft_LayoutImageHashCode_Image" + i + "_" + draftID;
@@ -526,10 +526,8 @@ namespace AppStandard
                 databaseService.UpdateDBValue(templateKey, templateValue);
 
                 string countImagesKey = "TemplateData_Draft_CountImages_" + App.CurrentTemplate.DraftDBKey;
-                // The count is taken from the mapping table, not from the number of images loaded,
-                // so empty slots still count toward it and LoadTemplateData walks through all of
-                // them.
-                string countImagesValue = App.ImageHashcodeMappingDict.Count.ToString();
+                // A card in the cart has every slot filled, so the loaded images are its slots.
+                string countImagesValue = App.CurrentTemplate.ImageIDPathDict.Count.ToString();
                 databaseService.UpdateDBValue(countImagesKey, countImagesValue);
 
                 string draftIDKey = "TemplateData_Draft_ID_" + App.CurrentTemplate.DraftDBKey;
@@ -544,10 +542,8 @@ namespace AppStandard
                 // files with the source draft.
                 foreach (string imageHashCode in App.CurrentTemplate.ImageIDPathDict.Keys)
                 {
-                    // ImageHashcodeMappingDict gives back the slot name ("ImageN") that
-                    // LoadTemplateData used as the key, so the reverse lookup in LoadTemplateData
-                    // finds the slot again.
-                    string imagePathKey = "TemplateData_" + App.ImageHashcodeMappingDict[imageHashCode] + "_" + App.CurrentTemplate.DraftDBKey;
+                    // LoadTemplateData keyed the images by their slot name ("ImageN").
+                    string imagePathKey = "TemplateData_" + imageHashCode + "_" + App.CurrentTemplate.DraftDBKey;
                     string imagePath = App.CurrentTemplate.ImageIDPathDict[imageHashCode];
                     string newImgPath_noPrefix = Guid.NewGuid().ToString() + System.IO.Path.GetExtension(imagePath);
                     string imageDirectory = System.IO.Path.GetDirectoryName(imagePath);

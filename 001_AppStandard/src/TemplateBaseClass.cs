@@ -425,7 +425,7 @@ namespace AppStandard
                         string cropFileName = System.IO.Path.GetFullPath(imagesource.File);
                         FileInfo fInfo = new FileInfo(cropFileName);
                         cropFileName = System.IO.Path.Combine(fInfo.DirectoryName,
-                            cropFileName.Substring(cropFileName.IndexOf('_') + 1));
+                            fInfo.Name.Substring(fInfo.Name.IndexOf('_') + 1));
 
                         var cropper = new ImageCropper
                         {
@@ -978,17 +978,21 @@ namespace AppStandard
                 string videoPriceData_Value = App.CurrentTemplate.VideoPrice.ToString();
                 databaseService.UpdateDBValue(videoPriceData_Key, videoPriceData_Value);
 
+                // These four are the values LoadTemplateData read (null for a new card). They are
+                // written once, to carry them to this key, then cleared, so a later save keeps what
+                // the text and address pages have stored since.
                 string postcardTextData_Key = "TemplateData_Draft_PostcardText_" + App.CurrentTemplate.DraftDBKey;
-                databaseService.UpdateDBValue(postcardTextData_Key, postCardText);
+                databaseService.UpdateDBValue(postcardTextData_Key, postCardText ?? databaseService.ReadDBValue(postcardTextData_Key));
 
                 string postcardFontData_Key = "TemplateData_Draft_PostcardFont_" + App.CurrentTemplate.DraftDBKey;
-                databaseService.UpdateDBValue(postcardFontData_Key, postCardFont);
+                databaseService.UpdateDBValue(postcardFontData_Key, postCardFont ?? databaseService.ReadDBValue(postcardFontData_Key));
 
                 string addressData_Key = "TemplateData_Draft_Address_" + App.CurrentTemplate.DraftDBKey;
-                databaseService.UpdateDBValue(addressData_Key, postCardAddress);
+                databaseService.UpdateDBValue(addressData_Key, postCardAddress ?? databaseService.ReadDBValue(addressData_Key));
 
                 string stampImageData_Key = "TemplateData_Draft_StampImage_" + App.CurrentTemplate.DraftDBKey;
-                databaseService.UpdateDBValue(stampImageData_Key, postCardStampImagePath);
+                databaseService.UpdateDBValue(stampImageData_Key, postCardStampImagePath ?? databaseService.ReadDBValue(stampImageData_Key));
+                postCardText = postCardFont = postCardAddress = postCardStampImagePath = null;
             }
             catch (Exception ex)
             {

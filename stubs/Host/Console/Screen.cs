@@ -381,6 +381,7 @@ namespace AppStandard.Host
         readonly ConditionalWeakTable<object, string> imageFiles = new ConditionalWeakTable<object, string>();
         readonly ConditionalWeakTable<View, string[]> canvases = new ConditionalWeakTable<View, string[]>();
         readonly ConditionalWeakTable<WebView, Browser> browsers = new ConditionalWeakTable<WebView, Browser>();
+        readonly ConditionalWeakTable<VisualElement, object> backgrounds = new ConditionalWeakTable<VisualElement, object>();
         readonly List<Item> items = new List<Item>();
         readonly StringBuilder text = new StringBuilder();
         List<Page> visible = new List<Page>();
@@ -644,7 +645,7 @@ namespace AppStandard.Host
                     Add(depth, "image button: " + Describe(imageButton.Source) + (imageButton.IsEnabled ? "" : " (disabled)"), imageButton.IsEnabled ? (Action)(() => ((IButtonController)imageButton).SendClicked()) : null);
                     return;
                 case Entry entry:
-                    Add(depth, "entry: \"" + (entry.IsPassword ? new string('*', entry.Text?.Length ?? 0) : entry.Text) + "\"" + (string.IsNullOrEmpty(entry.Placeholder) ? "" : " (" + entry.Placeholder + ")") + (entry.IsPassword ? " (password)" : "") + (entry.IsEnabled ? "" : " (disabled)"))
+                    Add(depth, "entry: \"" + (entry.IsPassword ? new string('*', entry.Text?.Length ?? 0) : entry.Text) + "\"" + (string.IsNullOrEmpty(entry.Placeholder) ? "" : " (" + entry.Placeholder + ")") + (entry.IsPassword ? " (password)" : "") + Background(entry) + (entry.IsEnabled ? "" : " (disabled)"))
                         .Type = entry.IsEnabled ? (Action<string>)(value => TypeInto(entry, value)) : null;
                     return;
                 case Editor editor:
@@ -658,6 +659,10 @@ namespace AppStandard.Host
                 case Picker picker:
                     Add(depth, "picker: " + (string.IsNullOrEmpty(picker.Title) ? "" : picker.Title + ": ") + (picker.SelectedIndex >= 0 ? picker.Items[picker.SelectedIndex] : "(none)") + " (" + picker.Items.Count + " items)")
                         .Pick = picker.IsEnabled ? (Action<string>)(value => Pick(picker, value)) : null;
+                    return;
+                case DatePicker date:
+                    Add(depth, "date: " + date.Date.ToString(date.Format) + (date.IsEnabled ? "" : " (disabled)"))
+                        .Type = date.IsEnabled ? (Action<string>)(value => PickDate(date, value)) : null;
                     return;
                 case ProgressBar progress:
                     Add(depth, "progress: " + Math.Round(progress.Progress * 100) + " %");
@@ -848,6 +853,33 @@ namespace AppStandard.Host
             {
                 Focus(null);
             }
+        }
+
+        void PickDate(DatePicker date, string value)
+        {
+            if (!DateTime.TryParseExact(value.Trim(), date.Format, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out var day))
+            {
+                phone.Print("? not a date as " + date.Format + ": " + value);
+                return;
+            }
+            Focus(date);
+            date.Date = day;
+            Focus(null);
+        }
+
+        /// <summary>
+        /// An entry's background when it differs from the one it was first shown with: a page marks
+        /// a field this way.
+        /// </summary>
+        string Background(VisualElement element)
+        {
+            var color = element.BackgroundColor;
+            if (color == (Color)backgrounds.GetValue(element, e => color))
+            {
+                return "";
+            }
+            var name = typeof(Color).GetFields().FirstOrDefault(f => f.FieldType == typeof(Color) && (Color)f.GetValue(null) == color)?.Name;
+            return " (background " + (name ?? color.ToHex()) + ")";
         }
 
         void Pick(Picker picker, string value)
