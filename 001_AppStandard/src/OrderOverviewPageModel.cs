@@ -360,6 +360,7 @@ namespace AppStandard
                                 // and a rejected voucher still sets IsValidVoucher to false.
                                 NamedID namedId = App.GallavoService.verifyVoucher(sessionID, voucherCode);
                                 string localVoucher = voucherCode;
+                                string[] offerVouchers = orderxml.order.vouchers;
                                 if (!namedId.ID.Equals("0"))
                                 {
                                     IsValidVoucher = false;
@@ -390,10 +391,14 @@ namespace AppStandard
                                 {
                                     Console.WriteLine("Fehler bei getOffer: " + setNamedId.ID + " - " + setNamedId.name);
                                     IsValidVoucher = false;
+                                    // A refused code does not stay in the order: it keeps the vouchers of the offer shown.
+                                    orderxml.order.vouchers = offerVouchers;
                                 }
                                 else
                                 {
                                     xmlInvoice = invoice.FromXmlString(xmlInvoiceString);
+                                    // The changed order is sent again, and a payment begun for the old total is not used.
+                                    doneSetGALLAVOOrderXml = doneVerifyPayment = false;
 
                                     float priceReduction = 0.0f;
 

@@ -440,13 +440,13 @@ namespace AppStandard
                         orderxml.order.files = fileList.ToArray();
                         CurrentProgress = .6;
 
-                        // The order total adds up only the item sums. Video extra amounts are not
-                        // included in it.
+                        // The order total adds up the item sums and their video extras, as the
+                        // order lines do.
                         double vat = 0.0;
                         double sum = 0.0;
                         foreach (var shoppingCartItem in App.ShoppingCartList)
                         {
-                            sum += shoppingCartItem.ItemSumEuroValue;
+                            sum += shoppingCartItem.ItemSumEuroValue + shoppingCartItem.ExtraSumEuroValue;
                         }
                         sum = Math.Round(sum, 2);
                         vat = Math.Round(sum - sum / (100 + Definitions.MwStValue) * 100.0, 2);

@@ -8,7 +8,8 @@
 //     POST /files/?order=ID&name=N (raw body) stores a video, answers {"Id": guid}; GET /files/<guid>
 //     GET  /app/?<guid>       landing page of a video QR code
 //     GET  /pay/<tx>          payment page (PayPal or card); a billing service, so a payment stays unpaid
-//                             and the page links only to the cancel/error result address
+//                             and the page links only to the cancel/error result address (and to
+//                             itself, to see the state again)
 //   https://localhost:APPSTANDARD_UPLOAD_PORT/ (default 8443): the raw setFileDIME upload (POST).
 //     Needs the certificate made by make-cert.sh (this copies it to the port it listens on).
 // Test-only (never called by the app): POST /test/pay?tx=ID marks a payment paid, after which its page
@@ -415,6 +416,7 @@ namespace PtsServer
                      + "<p>Betrag: " + (payment.Cents / 100m).ToString("0.00", CultureInfo.InvariantCulture) + " " + currency + "</p>"
                      + "<p>" + (payment.Paid ? "Bezahlt." : "Nicht bezahlt: dieser Zahlungsdienst nimmt keine Zahlung an.") + "</p>"
                      + "<p><a href=\"" + WebUtility.HtmlEncode(link) + "\">" + (payment.Paid ? "Zurück zum Shop" : "Abbrechen") + "</a></p>"
+                     + (payment.Paid ? "" : "<p><a href=\"" + BaseUrl + "pay/" + payment.Id + "\">Zahlungsstand prüfen</a></p>")
                      + "</body></html>");
             }
         }
