@@ -77,9 +77,27 @@ namespace AppStandard.Tests
     /// </summary>
     public static class TestFolders
     {
+        static readonly string Root = Path.Combine(Path.GetTempPath(), "appstandard-tests-" + Process.GetCurrentProcess().Id);
+
+        /// <summary>Removes the folders of earlier test runs whose process has ended.</summary>
+        static TestFolders()
+        {
+            foreach (var folder in Directory.GetDirectories(Path.GetTempPath(), "appstandard-tests-*"))
+            {
+                try
+                {
+                    Process.GetProcessById(int.Parse(folder.Substring(folder.LastIndexOf('-') + 1))).Dispose();
+                }
+                catch (ArgumentException)
+                {
+                    Directory.Delete(folder, true);
+                }
+            }
+        }
+
         public static string NewDataFolder()
         {
-            var folder = Path.Combine(Path.GetTempPath(), "appstandard-test-" + Guid.NewGuid().ToString("N"));
+            var folder = Path.Combine(Root, Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Path.Combine(folder, "Pictures"));
             return folder;
         }
