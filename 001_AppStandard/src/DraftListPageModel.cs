@@ -283,9 +283,17 @@ namespace AppStandard
                                 databaseService.DeleteDBValue(templateDraftPlaceHoldWidthIDDBKey);
                             }
                         }
-                        // Only the video key goes: the path is the user's own gallery or camera
-                        // file (the draft holds no copy of it), so the file stays.
+                        // Video-Datei löschen
                         string videoIDDBkey = "TemplateData_Video_" + deleteDraftKey;
+                        string videoDBFilePath = databaseService.ReadDBValue(videoIDDBkey);
+                        // The video check allows a null or blank path, while the image and stamp
+                        // checks only skip an empty string.
+                        if (!string.IsNullOrWhiteSpace(videoDBFilePath))
+                        {
+                            string directory = Path.GetDirectoryName(videoDBFilePath);
+                            string fileName = Path.GetFileName(videoDBFilePath);
+                            localFileSystem.DeleteImage(directory, fileName);
+                        }
                         databaseService.DeleteDBValue(videoIDDBkey);
 
 

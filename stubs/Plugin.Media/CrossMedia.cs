@@ -1,7 +1,9 @@
 // Stand-in for the Plugin.Media package (not served here): only the members AppStandard calls.
 // The gallery and the camera are the picture folder (APPSTANDARD_PICTURES, default
 // <data folder>/Pictures): a gallery pick chooses among its files through CrossMedia.ChooseFile,
-// the camera "takes" the next file there in name order on each call.
+// the camera "takes" the next file there in name order on each call. As on the phone, a picked video
+// and a recording named by the app are the app's own copies under the data folder; a name already
+// taken there gets _1, _2, ... before its extension, so no earlier copy is overwritten.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -46,7 +48,8 @@ namespace Plugin.Media
 
         public Task<MediaFile> PickVideoAsync()
         {
-            return Task.FromResult(Pick("Pick a video", VideoTypes));
+            var picked = Pick("Pick a video", VideoTypes);
+            return Task.FromResult(picked == null ? null : new MediaFile(CopyToApp(picked.Path, "Movies", Path.GetFileName(picked.Path))));
         }
 
         public Task<MediaFile> TakePhotoAsync(StoreCameraMediaOptions options)
@@ -106,10 +109,21 @@ namespace Plugin.Media
             {
                 return new MediaFile(taken);
             }
-            var target = Path.Combine(DataFolder, directory ?? "", string.IsNullOrEmpty(name) ? Path.GetFileName(taken) : name);
-            Directory.CreateDirectory(Path.GetDirectoryName(target));
-            File.Copy(taken, target, true);
-            return new MediaFile(target);
+            return new MediaFile(CopyToApp(taken, directory ?? "", string.IsNullOrEmpty(name) ? Path.GetFileName(taken) : name));
+        }
+
+        /// <summary>Copies the file to directory/name under the data folder, under a free name.</summary>
+        static string CopyToApp(string source, string directory, string name)
+        {
+            var folder = Path.Combine(DataFolder, directory);
+            Directory.CreateDirectory(folder);
+            var target = Path.Combine(folder, name);
+            for (int i = 1; File.Exists(target); i++)
+            {
+                target = Path.Combine(folder, Path.GetFileNameWithoutExtension(name) + "_" + i + Path.GetExtension(name));
+            }
+            File.Copy(source, target);
+            return target;
         }
     }
 }

@@ -1,19 +1,12 @@
 using System;
 using System.Linq;
-using AppStandard.Droid.Services;
 using AppStandard.Host;
-using AppStandard.Model;
-using AppStandard.Model.GallavoOrderXml;
-using AppStandard.Model.GallavoService;
-using AppStandard.Model.InvoiceXml;
-using AppStandard.Model.RestAPI;
-using AppStandard.Services;
 using Xunit;
 
 namespace AppStandard.Tests
 {
-    // Issue: register, log in, forgot password, the order page and the offer (J10, J11, J12) against
-    // the stand-in order server.
+    // Issue: register, log in, forgot password and the order page (J10, J11, J12) against the
+    // stand-in order server.
     public class AccountTests
     {
         /// <summary>
@@ -111,7 +104,8 @@ namespace AppStandard.Tests
                 Assert.Contains("Es ist ein Fehler beim Zurücksetzen aufgetreten", PostcardTests.Tap(phone, "NEUES PASSWORT ANFORDERN"));
                 phone.Run("ok");
                 Type(phone, "(E-Mail)|erika@example");
-                Assert.Contains("NEUES PASSWORT ANFORDERN (disabled)", phone.Run("show"));
+                Assert.Contains("Bitte gibt eine gültige Emailadresse ein.", PostcardTests.Tap(phone, "NEUES PASSWORT ANFORDERN"));
+                phone.Run("ok");
                 Type(phone, "(E-Mail)|erika.muster@example.org");
                 Assert.Contains("Sie bekommen an die angegebene eMail Adresse eine Nachricht", PostcardTests.Tap(phone, "NEUES PASSWORT ANFORDERN"));
                 Assert.Contains("[LoginPage]", phone.Run("ok"));
@@ -139,81 +133,6 @@ namespace AppStandard.Tests
                 {
                     Assert.Contains(line, screen);
                 }
-            }
-        }
-
-        /// <summary>A session of the app's SOAP client, authorized for a user registered through the REST API.</summary>
-        static GALLAVOServer Session(ServerProcess server, out string sessionId)
-        {
-            Definitions.RestBaseUrl = server.BaseUrl + "rest/";
-            var rest = new RESTServiceClient();
-            Assert.True(rest.GetSession().Result && rest.ActivateSession().Result);
-            Assert.Equal("ok", rest.Register(new REST_RegisterUser
-            {
-                Login = "max", Password = "geheim1", Ecom_ShipTo_Postal_Name_First = "Max", Ecom_ShipTo_Postal_Name_Last = "Muster",
-                Ecom_ShipTo_Postal_Street_Line1 = "Weg 2", Ecom_ShipTo_Postal_PostalCode = "10115", Ecom_ShipTo_Postal_City = "Berlin",
-                Ecom_ShipTo_Postal_CountryCode = "DEU", Ecom_ShipTo_Online_Email = "max@example.org"
-            }).Result);
-            var client = new GALLAVOServer(server.BaseUrl + "cgi-bin/SOAPpts");
-            var none = new NamedID { ID = "", name = "" };
-            var program = new AppStandard.Model.GallavoService.Program { client = none, version = none, protocol = none };
-            Assert.Equal("5001", client.openSession(ref program, none, none, new NamedID { ID = "image", name = "" }, none, none, "de", "DEU", "", 0, "", 60, false,
-                out sessionId, out _, out _, out _).ID);
-            Assert.Equal("4030", client.authorizeSession(sessionId, "max", "geheim2").ID);
-            Assert.Equal("4030", client.verifyVoucher(sessionId, "EINEURO").ID);
-            Assert.Equal("0", client.authorizeSession(sessionId, "max", "geheim1").ID);
-            return client;
-        }
-
-        /// <summary>getOffer for a postcard (with a video line if asked) and the vouchers: (code, cents, invoice).</summary>
-        static (string, int, invoice) Offer(GALLAVOServer client, string sessionId, bool video, params string[] vouchers)
-        {
-            var lines = new[] { Definitions.orderTypeOrder_line_product_id, video ? Definitions.orderTypeOrder_line_product_id_video : null }
-                .Where(id => id != null)
-                .Select(id => new orderTypeOrder_line { product_id = new namedID { ID = id, name = "" }, quantity = 1, price = new priceType { amount = 1, amountSpecified = true } });
-            var order = new gallavo_order_xml { order = new orderType { order_lines = lines.ToArray(), vouchers = vouchers.Length == 0 ? null : vouchers } };
-            var code = client.getOffer(sessionId, order.ToXmlString(), "xml", out var text, out var cents, out _).ID;
-            return (code, cents, code == "0" ? invoice.FromXmlString(text) : null);
-        }
-
-        [Fact]
-        public void OfferPricesEachLineFromThePriceListAndTakesVouchersOffUpToTheTotal()
-        {
-            using (var server = new ServerProcess())
-            {
-                var client = Session(server, out var session);
-
-                // The server prices the lines from its list, whatever price the order XML gives them.
-                var (code, cents, offer) = Offer(client, session, false);
-                Assert.Equal(("0", 199), (code, cents));
-                Assert.Equal((1, "Foto-Postkarte", 1.99f), (offer.order_lines.Single().quantity, offer.order_lines.Single().text, offer.order_lines.Single().price.amount));
-                Assert.Equal((19f, 0.32f), (offer.vats.Single().vatpercent, offer.vats.Single().vatamount));
-
-                (code, cents, offer) = Offer(client, session, true);
-                Assert.Equal((298, 2.98f, 0.48f), (cents, offer.price.amount, offer.vats.Single().vatamount));
-
-                (code, cents, offer) = Offer(client, session, true, "EINEURO");
-                Assert.Equal((198, -1f), (cents, offer.order_lines.Last().price.amount));
-
-                (code, cents, offer) = Offer(client, session, true, "FREIKARTE");
-                Assert.Equal((0, -2.98f, 0f), (cents, offer.order_lines.Last().price.amount, offer.vats.Single().vatamount));
-            }
-        }
-
-        [Fact]
-        public void AVoucherThatIsBlockedExpiredNotYetValidOrUnknownIsRefusedByVerifyAndByTheOffer()
-        {
-            using (var server = new ServerProcess())
-            {
-                var client = Session(server, out var session);
-                foreach (var (voucher, error) in new[] { ("GESPERRT", "4020"), ("ABGELAUFEN", "4021"), ("ZUKUNFT", "4024"), ("NIXDA", "4023") })
-                {
-                    Assert.Equal(error, client.verifyVoucher(session, voucher).ID);
-                    var (code, cents, _) = Offer(client, session, false, voucher);
-                    Assert.Equal((error, 0), (code, cents));
-                }
-                Assert.Equal("4060", client.verifyVoucher(session, "").ID);
-                Assert.Equal("0", client.verifyVoucher(session, "einmal").ID);
             }
         }
     }

@@ -194,7 +194,8 @@ namespace AppStandard.Tests
                 Assert.Contains("tab: POSTKARTE (selected)", screen);
                 Assert.Contains("Dein Warenkorb ist noch leer.", Do(phone, "tap", "tab: WARENKORB"));
                 Assert.Contains("Du hast noch keine Foto Postkarte gestaltet.", Do(phone, "tap", "tab: ENTWÜRFE"));
-                Assert.True(File.Exists(Clip(phone)), "the user's own video stays");
+                Assert.True(File.Exists(Clip(phone)), "the gallery original stays");
+                Assert.Empty(Directory.GetFiles(Path.Combine(phone.DataFolder, "Movies")));
             }
         }
 

@@ -74,7 +74,7 @@ namespace AppStandard.Tests
                 var screen = phone.Run("ok");
                 Assert.Contains("switch: on", screen);
                 Assert.Contains("button: Video ersetzen/löschen", screen);
-                Assert.Contains("video: file://" + Path.Combine(data, "Pictures", "clip.mp4"), phone.Run("tap " + phone.Number("button: Video anzeigen")));
+                Assert.Contains("video: file://" + Path.Combine(data, "Movies", "clip.mp4"), phone.Run("tap " + phone.Number("button: Video anzeigen")));
                 phone.Run("tap " + phone.Number("VIDEO SCHLIESSEN"));
 
                 phone.Run("tap " + phone.Number("Video ersetzen"));
