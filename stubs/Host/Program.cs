@@ -5,7 +5,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Text;
 using Acr.UserDialogs;
 using AppStandard.Droid.Services;
@@ -52,18 +51,8 @@ namespace AppStandard.Host
                 Environment.SetEnvironmentVariable("APPSTANDARD_PICTURES", Path.GetFullPath(picturesFolder));
             }
             var baseUrl = "http://" + server + ":" + port + "/";
-            // A new process has no message subscribers: drop those of an earlier start in this
-            // process (page models of a phone a test has closed would still answer messages).
-            typeof(Xamarin.Forms.MessagingCenter).GetMethod("ClearSubscribers", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
             return Start(dataFolder, new[] { server }, phone =>
             {
-                // Each start is a new process on the phone, so App's statics begin at their initial
-                // values (the cart, the logged-in user), also when a test starts several phones.
-                foreach (var field in typeof(App).GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Where(f => !f.IsLiteral && !f.IsInitOnly))
-                {
-                    field.SetValue(null, null);
-                }
-                typeof(App).TypeInitializer?.Invoke(null, null);
                 App.DisplayScreenWidth = PhoneDeviceInfo.Width;
                 App.DisplayScreenHeight = PhoneDeviceInfo.Height;
                 Services.Register(phone);

@@ -1,5 +1,5 @@
 // Stand-in for the Plugin.InAppBilling package (not served here): only the members AppStandard calls.
-// A billing service: nobody has paid, so no purchase exists unless a test records one itself.
+// A billing service: nobody has paid, so no purchase exists.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -15,17 +15,6 @@ namespace Plugin.InAppBilling
 
     public class InAppBillingImplementation
     {
-        static readonly List<InAppBillingPurchase> purchases = new List<InAppBillingPurchase>();
-
-        /// <summary>For tests only: records that the user bought the product.</summary>
-        public static void AddPurchaseForTest(string productId)
-        {
-            lock (purchases)
-            {
-                purchases.Add(new InAppBillingPurchase { ProductId = productId, PurchaseToken = Guid.NewGuid().ToString(), State = PurchaseState.Purchased });
-            }
-        }
-
         public Task<bool> ConnectAsync()
         {
             return Task.FromResult(true);
@@ -36,21 +25,16 @@ namespace Plugin.InAppBilling
             return Task.CompletedTask;
         }
 
-        /// <summary>No payment can be made here: only a purchase a test recorded is returned, else null (not bought).</summary>
+        /// <summary>No payment can be made here: null (not bought).</summary>
         public Task<InAppBillingPurchase> PurchaseAsync(string productId, ItemType itemType, string payload)
         {
-            lock (purchases)
-            {
-                return Task.FromResult(purchases.FirstOrDefault(p => p.ProductId == productId));
-            }
+            return Task.FromResult<InAppBillingPurchase>(null);
         }
 
+        /// <summary>Nothing was ever bought.</summary>
         public Task<IEnumerable<InAppBillingPurchase>> GetPurchasesAsync(ItemType itemType)
         {
-            lock (purchases)
-            {
-                return Task.FromResult<IEnumerable<InAppBillingPurchase>>(purchases.ToList());
-            }
+            return Task.FromResult(Enumerable.Empty<InAppBillingPurchase>());
         }
     }
 }

@@ -10,10 +10,12 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text;
 using System.Xml.Linq;
+using System.Xml.Serialization;
 
 using AppStandard.Model.GallavoOrderXml;
 using AppStandard.Model.InvoiceXml;
@@ -27,6 +29,8 @@ namespace PtsServer
         static readonly XNamespace Xsi = "http://www.w3.org/2001/XMLSchema-instance";
         static readonly Encoding Latin1 = Encoding.GetEncoding("ISO-8859-1");
         static readonly Encoding StrictUtf8 = new UTF8Encoding(false, true);
+        static readonly XmlSerializer OrderXml = new XmlSerializer(typeof(gallavo_order_xml));
+        static readonly XmlSerializer InvoiceXml = new XmlSerializer(typeof(invoice));
 
         /// <summary>The parameters of one call, href'd multi-reference values resolved.</summary>
         class Call
@@ -54,6 +58,16 @@ namespace PtsServer
         static XElement Int(string name, int value) => new XElement(name, new XAttribute(Xsi + "type", "xsd:int"), value);
 
         static XElement Named(string name, string id, string text) => new XElement(name, new XAttribute(Xsi + "type", "tns:NamedID"), Str("ID", id), Str("name", text));
+
+        /// <summary>The invoice document as the XML text of a reply.</summary>
+        static string InvoiceText(invoice document)
+        {
+            using (var text = new StringWriter(CultureInfo.InvariantCulture))
+            {
+                InvoiceXml.Serialize(text, document);
+                return text.ToString();
+            }
+        }
 
         static XElement Reply(Call call, string code, string text, params XElement[] outs)
         {
@@ -157,7 +171,7 @@ namespace PtsServer
                         return Reply(call, code, VoucherText(code), Str("invoice", ""), Int("priceTotal", 0), Int("priceWithoutShipping", 0));
                     }
                     s.OfferCents = priced.Total;
-                    return Reply(call, "0", "Angebot", Str("invoice", priced.Invoice.ToXmlString()), Int("priceTotal", priced.Total),
+                    return Reply(call, "0", "Angebot", Str("invoice", InvoiceText(priced.Invoice)), Int("priceTotal", priced.Total),
                         Int("priceWithoutShipping", Math.Max(0, priced.Total - priced.Shipping)));
                 }
                 case "openOrder":
@@ -191,7 +205,7 @@ namespace PtsServer
                     {
                         return Reply(call, "3006", "Format nicht unterstützt", Str("invoice", ""), Int("priceTotal", 0), Int("priceWithoutShipping", 0));
                     }
-                    return Reply(call, "0", "Rechnung", Str("invoice", order.Price.Invoice.ToXmlString()), Int("priceTotal", order.Price.Total),
+                    return Reply(call, "0", "Rechnung", Str("invoice", InvoiceText(order.Price.Invoice)), Int("priceTotal", order.Price.Total),
                         Int("priceWithoutShipping", Math.Max(0, order.Price.Total - order.Price.Shipping)));
                 case "closeOrder":
                     return CloseOrder(call, order, call["mode", "ID"]);
@@ -360,7 +374,7 @@ namespace PtsServer
                         // it was sent as it is
                     }
                 }
-                xml = gallavo_order_xml.FromXmlString(text.Trim());
+                xml = (gallavo_order_xml)OrderXml.Deserialize(new StringReader(text.Trim()));
             }
             catch (InvalidOperationException)
             {

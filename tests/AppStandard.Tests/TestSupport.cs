@@ -1,9 +1,12 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using AppStandard.Host;
+using Xamarin.Forms;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -106,6 +109,16 @@ namespace AppStandard.Tests
         public static Phone StartPhone(int port = 9, string dataFolder = null)
         {
             dataFolder = dataFolder ?? NewDataFolder();
+            // Each start on the phone is a new process, but the tests start their phones in this one:
+            // drop the message subscribers of an earlier start (page models of a closed phone would
+            // still answer messages) and put App's statics (the cart, the logged-in user) back to
+            // their initial values.
+            typeof(MessagingCenter).GetMethod("ClearSubscribers", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
+            foreach (var field in typeof(App).GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Where(f => !f.IsLiteral && !f.IsInitOnly))
+            {
+                field.SetValue(null, null);
+            }
+            typeof(App).TypeInitializer?.Invoke(null, null);
             return Phone.Start(dataFolder, "127.0.0.1", port, Path.Combine(dataFolder, "Pictures"));
         }
     }

@@ -17,11 +17,6 @@ namespace AppStandard.Model.GallavoOrderXml
         public nodeType[] received;
         public orderType order;
 
-        public static gallavo_order_xml FromXmlString(string xml)
-        {
-            return XmlText.Read<gallavo_order_xml>(serializer, xml);
-        }
-
         /// <summary>The document as UTF-8 XML text.</summary>
         public string ToXmlString()
         {

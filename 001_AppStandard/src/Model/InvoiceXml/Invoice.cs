@@ -23,11 +23,6 @@ namespace AppStandard.Model.InvoiceXml
         {
             return XmlText.Read<invoice>(serializer, xml);
         }
-
-        public string ToXmlString()
-        {
-            return XmlText.Write(serializer, this);
-        }
     }
 
     [Serializable]
