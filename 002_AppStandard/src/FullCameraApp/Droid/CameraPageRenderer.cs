@@ -77,6 +77,9 @@ namespace FullCameraApp.Droid
         protected override void OnElementChanged(ElementChangedEventArgs<Xamarin.Forms.Page> e)
         {
             base.OnElementChanged(e);
+            // Teardown passes no new element; nothing is rebuilt or subscribed for it.
+            if (e.NewElement == null)
+                return;
 
             // A fresh timer drops the Elapsed handlers left by an earlier page instance. The
             // countdown state is reset so each visit starts in the waiting state.
@@ -210,9 +213,9 @@ namespace FullCameraApp.Droid
             Android.Graphics.Bitmap bitmap = TakePhoto();
             SaveBitmap(context, bitmap, "MotionCamera", new MediaScannerClient());
             App.CurrentFotoCountInAppPurchase++;
+            // A fresh timer per photo drops the Elapsed handler added for the previous photo.
+            flashTimer = new System.Timers.Timer(300);
             flashTimer.Start();
-            // A new Elapsed handler is added on every photo, so after several shots each tick runs
-            // several handlers. Each one only re-shows the page and stops the timer.
             flashTimer.Elapsed += (o, args) =>
             {
                 Activity.RunOnUiThread(() =>
@@ -267,10 +270,9 @@ namespace FullCameraApp.Droid
         public FileInfo SaveBitmap(Context context, Android.Graphics.Bitmap bmp, string folderName, MediaScannerConnection.IOnScanCompletedListener onScanCompleteListener)
         {
             DateTimeObj now = DateTimeObj.Now;
-            // Month, day and time fields are not zero-padded, so names can collide, for example
-            // 1/11 and 11/1. Two shots in the same second overwrite each other because of
-            // FileMode.Create.
-            string fileName = string.Format("IMG_{0}{1}{2}_{3}{4}{5}.jpg", now.Year, now.Month, now.Day, now.Hour, now.Minute, now.Second);
+            // Month, day and time fields are zero-padded, so each second gives its own name. Two
+            // shots in the same second overwrite each other because of FileMode.Create.
+            string fileName = string.Format("IMG_{0}{1:D2}{2:D2}_{3:D2}{4:D2}{5:D2}.jpg", now.Year, now.Month, now.Day, now.Hour, now.Minute, now.Second);
 
             FileInfo dir = new FileInfo(Path.Combine(Android.OS.Environment.ExternalStorageDirectory.ToString() + "/DCIM/Camera/", folderName, fileName));
             // check if the directory exists
@@ -297,6 +299,8 @@ namespace FullCameraApp.Droid
         {
             (CurrentContext as MainActivity).BackPressed = null;
             ReleaseCamera();
+            TakeFotoEvent -= OnTakeFotoEvent;
+            DetectionActivated -= OnDetectionActivated;
         }
 
         private void StartCamera()
@@ -312,15 +316,32 @@ namespace FullCameraApp.Droid
         {
             if (camera != null)
             {
-                // Setting Enabled to true right after Stop starts the timer again, so any
-                // subscribed countdown handler keeps ticking after release.
+                // The countdown stops with the camera, so no photo is taken after release.
                 fotoTimer.Stop();
-                fotoTimer.Enabled = true;
+                fotoTimer.Enabled = false;
                 camera.CancelAutoFocus();
                 camera.StopPreview();
                 camera.SetPreviewCallback(null);
                 camera.Release();
                 camera = null;
+            }
+        }
+
+        protected override void OnWindowVisibilityChanged(ViewStates visibility)
+        {
+            base.OnWindowVisibilityChanged(visibility);
+            // The camera is released while the app is in the background and reopened, with a
+            // running countdown, when the window is shown again on the still available surface.
+            if (visibility != ViewStates.Visible)
+            {
+                ReleaseCamera();
+            }
+            else if (camera == null && liveView.IsAvailable)
+            {
+                InitCamera(liveView.SurfaceTexture, liveView.Width, liveView.Height);
+                StartCamera();
+                if (_timerIsRunning)
+                    fotoTimer.Start();
             }
         }
 
@@ -351,7 +372,7 @@ namespace FullCameraApp.Droid
         public bool OnSurfaceTextureDestroyed(Android.Graphics.SurfaceTexture surface)
         {
             // Returning true lets the TextureView release the surface texture itself. The camera
-            // is released only through the back or return handlers.
+            // is released through the back or return handlers and when the window is hidden.
             return true;
         }
 

@@ -34,6 +34,7 @@ namespace AppStandard.Droid.DependencyServices
 
         public IList<AppStandard.Model.Contact> GetContactList()
         {
+            ICursor cursor = null;
             try
             {              
                 Android.Net.Uri uri = ContactsContract.Contacts.ContentUri;
@@ -46,7 +47,7 @@ namespace AppStandard.Droid.DependencyServices
 
                 // The ApplicationContext's resolver is used for the queries, but the Activity
                 // context is still needed later to request permission.
-                ICursor cursor = context.ApplicationContext.ContentResolver.Query(uri, projection, null, null, null);
+                cursor = context.ApplicationContext.ContentResolver.Query(uri, projection, null, null, null);
                 List<AppStandard.Model.Contact> returnValue = new List<AppStandard.Model.Contact>();
 
                 // An empty cursor is read as "no contacts readable", so the permission request
@@ -56,10 +57,10 @@ namespace AppStandard.Droid.DependencyServices
                 {
                     do
                     {
-                        // Rows without a display name are skipped because Name[0] below would
-                        // throw on null. An empty name would still throw, but the catch turns that
-                        // into an empty result for the whole call.
-                        if (cursor.GetString(cursor.GetColumnIndex(ContactsContract.Contacts.InterfaceConsts.DisplayName)) != null)
+                        // Rows without a display name, null or empty, are skipped because Name[0]
+                        // below would throw, and the catch would turn that into an empty result
+                        // for the whole call.
+                        if (!string.IsNullOrEmpty(cursor.GetString(cursor.GetColumnIndex(ContactsContract.Contacts.InterfaceConsts.DisplayName))))
                         {
                             AppStandard.Model.Contact contact = new AppStandard.Model.Contact();
 
@@ -131,6 +132,10 @@ namespace AppStandard.Droid.DependencyServices
                 // Any failure, including a missing permission, yields an empty list instead of an
                 // exception.
                 return new List<Contact>();
+            }
+            finally
+            {
+                cursor?.Close();
             }
         }
     }
