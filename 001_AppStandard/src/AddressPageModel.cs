@@ -357,9 +357,9 @@ namespace AppStandard
             bool nextPage = true;
             if (App.CustomStamp)
             {
-                // StampFotoPath must be non-null here, because Trim is called before the empty
-                // check.
-                if (string.IsNullOrEmpty(StampFotoPath.Trim()))
+                // A stamp path that is null (no stored stamp draft), empty or blank counts as no
+                // photo.
+                if (string.IsNullOrWhiteSpace(StampFotoPath))
                 {
                     bool confirmAddImage = await userDialogService.ConfirmAsync(new ConfirmConfig()
                     {

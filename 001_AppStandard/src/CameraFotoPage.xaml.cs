@@ -23,6 +23,10 @@ namespace AppStandard
 
             MessagingCenter.Subscribe<CameraFotoPageModel>(this, "OpenCameraViewControler", async (sender) =>
             {
+                // Only this page's own model opens its camera; an earlier page of the session
+                // leaves the message to the page that sent it.
+                if (sender != BindingContext)
+                    return;
                 try
                 {
                     var status = await CrossPermissions.Current.RequestPermissionAsync<CameraPermission>();

@@ -316,6 +316,17 @@ namespace AppStandard
                         }
                         databaseService.DeleteDBValue(deleteDraft_StampImageKey);
 
+                        // Vorder- und Rückseite löschen
+                        foreach (string side in new[] { "_FrontSideImage", "_BackSideImage" })
+                        {
+                            string sideImagePath = databaseService.ReadDBValue(deleteDraftKey + side);
+                            if (sideImagePath != string.Empty)
+                            {
+                                localFileSystem.DeleteImage(Path.GetDirectoryName(sideImagePath), Path.GetFileName(sideImagePath));
+                            }
+                            databaseService.DeleteDBValue(deleteDraftKey + side);
+                        }
+
                         // The template key is deleted last, after all other values. Once it is
                         // gone, LoadDraftList no longer finds the draft.
                         string deleteDraft_ID = "TemplateData_Draft_ID_" + deleteDraftKey;

@@ -43,20 +43,16 @@ namespace AppStandard
             ShowNext = false;
             string language = databaseService.ReadDBValue("AppLanguage");
 
-            // Screens are filled only when the stored language is "GERMAN", in any case. For other
-            // languages IntroScreens stays null, and a null stored value throws here.
-            if (language.ToUpper() == "GERMAN")
+            // The screens are the same for every stored language, as in the first-launch intro.
+            IntroScreens = new ObservableCollection<IntroScreen>
             {
-                IntroScreens = new ObservableCollection<IntroScreen>
-                {
-                    new IntroScreen(){ImageUrl="startscreen1.png"},
-                    new IntroScreen(){ImageUrl="startscreen2.png"},
-                    new IntroScreen(){ImageUrl="startscreen3.png"},
-                    new IntroScreen(){ImageUrl="startscreen4.png"},
-                    new IntroScreen(){ImageUrl="startscreen5.png"},
-                    new IntroScreen(){ImageUrl="startscreen6.png"},
-                };
-            }
+                new IntroScreen(){ImageUrl="startscreen1.png"},
+                new IntroScreen(){ImageUrl="startscreen2.png"},
+                new IntroScreen(){ImageUrl="startscreen3.png"},
+                new IntroScreen(){ImageUrl="startscreen4.png"},
+                new IntroScreen(){ImageUrl="startscreen5.png"},
+                new IntroScreen(){ImageUrl="startscreen6.png"},
+            };
         }
     }
 }

@@ -41,6 +41,8 @@ namespace AppStandard
         SKCanvas canvas;
 
         String QRCodeDBPath = string.Empty;
+        // The saving of the latest QR code; the back side is saved only after it.
+        Task qrCodeSaving = Task.CompletedTask;
 
         Dictionary<String, SKBitmap> skiaImageDict = new Dictionary<string, SKBitmap>();
 
@@ -122,10 +124,10 @@ namespace AppStandard
         private void DrawPCFrontSide()
         {
             // render the front side to a bitmap...
-            var generatedBitmap = PreviewGenerator.RenderPCFrontSide(Definitions.pcWidthMM, Definitions.pcHeightMM);
+            var renderedBitmap = PreviewGenerator.RenderPCFrontSide(Definitions.pcWidthMM, Definitions.pcHeightMM);
 
             // reset the orientation of the bitmap if necessary...
-            generatedBitmap = PreviewGenerator.ResetOrientation(generatedBitmap, ExifLib.ExifOrientation.RightTop);
+            var generatedBitmap = PreviewGenerator.ResetOrientation(renderedBitmap, ExifLib.ExifOrientation.RightTop);
 
             // calculate the bounds
             var postCardAspectRation = (1.0 * Definitions.pcHeightMM) / Definitions.pcWidthMM;
@@ -166,19 +168,23 @@ namespace AppStandard
                     StrokeCap = SKStrokeCap.Round
                 }
             );
+
+            renderedBitmap.Dispose();
+            generatedBitmap.Dispose();
         }
 
         /// <summary>
-        /// Returns true once encoding succeeds, even if the inner save or database update throws;
-        /// those errors are only reported to App Center. False means the bitmap could not be
-        /// encoded.
+        /// Returns true once the image is encoded and saved. False means the bitmap could not be
+        /// encoded, or the save or database update threw; those errors are reported to App Center.
         /// </summary>
         private bool SaveSkiaBitmap(SKBitmap bitmap, String fileName)
         {
             try
             {
                 // JPEG at quality 95.
-                var stream = SKImage.FromBitmap(bitmap).Encode(SKEncodedImageFormat.Jpeg, 95).AsStream();
+                var image = SKImage.FromBitmap(bitmap);
+                var data = image.Encode(SKEncodedImageFormat.Jpeg, 95);
+                var stream = data.AsStream();
 
                 try
                 {
@@ -201,6 +207,13 @@ namespace AppStandard
                 catch (Exception exception)
                 {
                     Crashes.TrackError(exception);
+                    return false;
+                }
+                finally
+                {
+                    stream.Dispose();
+                    data.Dispose();
+                    image.Dispose();
                 }
 
                 return true;
@@ -226,19 +239,21 @@ namespace AppStandard
                 var streamImageSource = imageSource as StreamImageSource;
 
                 // The QR code is saved on a background task, so QRCodeDBPath stays empty until
-                // that task finishes. A back side drawn or saved before then is rendered with the
-                // empty path.
-                Task.Run(async () =>
+                // that task finishes. The order waits for it, and a back side drawn before then is
+                // drawn again with the QR code.
+                qrCodeSaving = Task.Run(async () =>
                 {
                     var stream = await streamImageSource.GetStreamFromImageSourceAsync(CancellationToken.None);
                     ISystemHelper systemHelper = DependencyService.Get<ISystemHelper>(DependencyFetchTarget.GlobalInstance);
                     QRCodeFileName = pageModel.localFileSystem.SaveImage(stream, systemHelper.GetDocumentsDirectory(), "QRCode.jpg");
+                    stream?.Dispose();
 
                     // The database entry always uses the fixed key "QRCodePath" and the file
                     // "QRCode.jpg", so each run overwrites the previous QR code.
                     pageModel.databaseService.UpdateDBValue("QRCodePath", QRCodeFileName);
 
                     QRCodeDBPath = QRCodeFileName;
+                    Device.BeginInvokeOnMainThread(() => this.SkCanvasView.InvalidateSurface());
                 });
             }
         }
@@ -272,10 +287,10 @@ namespace AppStandard
         private void DrawPCBackSide()
         {
             // render the back side to a bitmap...
-            var generatedBitmap = PreviewGenerator.RenderPCBackSide(Definitions.pcWidthMM, Definitions.pcHeightMM, QRCodeDBPath);
+            var renderedBitmap = PreviewGenerator.RenderPCBackSide(Definitions.pcWidthMM, Definitions.pcHeightMM, QRCodeDBPath);
 
             // reset the orientation of the bitmap if necessary...
-            generatedBitmap = PreviewGenerator.ResetOrientation(generatedBitmap, ExifLib.ExifOrientation.RightTop);
+            var generatedBitmap = PreviewGenerator.ResetOrientation(renderedBitmap, ExifLib.ExifOrientation.RightTop);
 
             // calculate the bounds
             var postCardAspectRation = (1.0 * Definitions.pcHeightMM) / Definitions.pcWidthMM;
@@ -311,6 +326,9 @@ namespace AppStandard
                     StrokeCap = SKStrokeCap.Round
                 }
             );
+
+            renderedBitmap.Dispose();
+            generatedBitmap.Dispose();
         }
 
         /// <summary>
@@ -341,13 +359,17 @@ namespace AppStandard
         {
             // save the rendered samples...
             var frontSideSKBitmap = PreviewGenerator.RenderPCFrontSide(Definitions.pcWidthMM, Definitions.pcHeightMM);
-            SaveSkiaBitmap(frontSideSKBitmap, "FrontSideImage");
+            bool frontSideSaved = SaveSkiaBitmap(frontSideSKBitmap, "FrontSideImage");
+            frontSideSKBitmap.Dispose();
 
+            // The back side carries the QR code, so its saving is awaited, whether or not it works.
+            Task.WhenAny(qrCodeSaving).Wait();
             var backSideSKBitmap = PreviewGenerator.RenderPCBackSide(Definitions.pcWidthMM, Definitions.pcHeightMM, QRCodeDBPath);
-            SaveSkiaBitmap(backSideSKBitmap, "BackSideImage");
+            bool backSideSaved = SaveSkiaBitmap(backSideSKBitmap, "BackSideImage");
+            backSideSKBitmap.Dispose();
             
-            // The cart opens whatever the two save results were, because they are ignored.
-            if (this.BindingContext is PreviewPageModel pageModel)
+            // The cart opens only when both sides were saved.
+            if (frontSideSaved && backSideSaved && this.BindingContext is PreviewPageModel pageModel)
             {
                 pageModel.ShowShoppingCartPage.Execute(null);
             }

@@ -319,8 +319,8 @@ namespace AppStandard
                 // twice within one second.
                 App.CurrentTemplate.DraftDBKey = "TID" + dupItem.Nr + "#" + string.Format("{0:d.M.yyyy HH:mm:ss}", today);
 
-                // CopyDraftInDatabase catches its own errors, so a failed copy still goes on to
-                // the alert and the navigation below.
+                // A failed copy throws on to the handler below, so neither the alert nor the
+                // navigation follows it.
                 CopyDraftInDatabase();
                 // The copy writes the address of the current template, and that entry is then
                 // removed so the new draft starts without a receiver.
@@ -627,16 +627,17 @@ namespace AppStandard
                 string addressKey = "TemplateData_Draft_Address_" + App.CurrentTemplate.DraftDBKey;
                 var addressValue = new StringBuilder();
                 // The address is stored as "Name#Street#PostalCode#City#Country"; values that
-                // contain '#' would break the split when the address is read back.
-                addressValue.Append(App.CurrentTemplate.ReceiverAddress.Name);
+                // contain '#' would break the split when the address is read back. A template
+                // that never reached the address page has no receiver and gives empty fields.
+                addressValue.Append(App.CurrentTemplate.ReceiverAddress?.Name);
                 addressValue.Append("#");
-                addressValue.Append(App.CurrentTemplate.ReceiverAddress.FirstAddress.Street);
+                addressValue.Append(App.CurrentTemplate.ReceiverAddress?.FirstAddress.Street);
                 addressValue.Append("#");
-                addressValue.Append(App.CurrentTemplate.ReceiverAddress.FirstAddress.PostalCode);
+                addressValue.Append(App.CurrentTemplate.ReceiverAddress?.FirstAddress.PostalCode);
                 addressValue.Append("#");
-                addressValue.Append(App.CurrentTemplate.ReceiverAddress.FirstAddress.City);
+                addressValue.Append(App.CurrentTemplate.ReceiverAddress?.FirstAddress.City);
                 addressValue.Append("#");
-                addressValue.Append(App.CurrentTemplate.ReceiverAddress.FirstAddress.Country);
+                addressValue.Append(App.CurrentTemplate.ReceiverAddress?.FirstAddress.Country);
                 databaseService.UpdateDBValue(addressKey, addressValue.ToString());
 
                 string stampImageKey = "TemplateData_Draft_StampImage_" + App.CurrentTemplate.DraftDBKey;
@@ -646,6 +647,7 @@ namespace AppStandard
             catch (Exception ex)
             {
                 Crashes.TrackError(ex);
+                throw;
             }
         }
         #endregion

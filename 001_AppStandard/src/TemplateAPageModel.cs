@@ -53,9 +53,9 @@ namespace AppStandard
                 {
                     if (initData != null)
                     { 
-                        // The key and names must not contain '_', or the fields shift; fewer than
-                        // four parts throws.
-                        string[] arr = initData.ToString().Split('_');
+                        // The key and number must not contain '_', or the fields shift; the display
+                        // name, the last field, keeps any '_' of its own. Fewer than four parts throws.
+                        string[] arr = initData.ToString().Split(new[] { '_' }, 4);
                         string loadMode = arr[0];
                         string dbKey = arr[1];
                         string templateName = arr[2];

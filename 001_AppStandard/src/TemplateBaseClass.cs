@@ -778,7 +778,7 @@ namespace AppStandard
                         Directory = "SelfMadeVideos",
                         SaveToAlbum = true,
                     });
-                    InVideoSelectionMode = true;
+                    InVideoSelectionMode = false;
                     if (file == null)
                         return false;
                     
@@ -1059,7 +1059,7 @@ namespace AppStandard
                                 // make a copy of image
                                 string fullImageName = imagePath;
                                 string extension = System.IO.Path.GetExtension(fullImageName);
-                                string targetImageName = Guid.NewGuid().ToString() + "." + extension;
+                                string targetImageName = Guid.NewGuid().ToString() + extension;
                                 string folder = System.IO.Path.GetDirectoryName(fullImageName);
                                 string name = System.IO.Path.GetFileName(fullImageName);
                                 // A name with an underscore is a cropped file named
@@ -1108,7 +1108,7 @@ namespace AppStandard
                     // Layout bounds are added only for slots that returned a path.
                     // Convert.ToSingle parses with the current culture, which matches how Save
                     // wrote the values with ToString.
-                    if (imagePath != String.Empty)
+                    if (!String.IsNullOrEmpty(imagePath))
                     {
                         App.CurrentTemplate.LayoutBoundsInfo.LayoutBoundsSingleObjects.Add(new LayoutBoundsSingleObject()
                         {
@@ -1127,8 +1127,8 @@ namespace AppStandard
                 // Video
                 string videoData_Key = "TemplateData_Video_" + draftID;
                 var videoPath = databaseService.ReadDBValue(videoData_Key);
-                // Only an empty string counts as "no video" here.
-                if (videoPath != String.Empty)
+                // A missing (null) or empty value counts as "no video".
+                if (!String.IsNullOrEmpty(videoPath))
                 {
                     App.CurrentTemplate.VideoPath = videoPath;
                     currentVideoPath = videoPath;

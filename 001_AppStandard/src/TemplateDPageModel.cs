@@ -49,9 +49,9 @@ namespace AppStandard
                 {
                     if (initData != null)
                     {
-                        // Four '_'-separated fields are required; a '_' inside a field shifts
-                        // them.
-                        string[] arr = initData.ToString().Split('_');
+                        // Four '_'-separated fields are required; the display name, the last
+                        // field, keeps any '_' of its own.
+                        string[] arr = initData.ToString().Split(new[] { '_' }, 4);
                         string loadMode = arr[0];
                         string dbKey = arr[1];
                         string templateName = arr[2];

@@ -24,6 +24,8 @@ namespace AppStandard
 
         private Color postcardTextColor;
         private bool isTextToLong;
+        // Counts the started height timers; only the latest one keeps running.
+        private static int heightTimerCount;
 
 
         public TextPageModel(IDatabase database, IUserDialogs userDialogs) : base()
@@ -254,10 +256,11 @@ namespace AppStandard
             // Start a timer which checks the height of the text. If the text is to high, the user is warned about it
             App.PostcardTextMaxHeightTimerActive = true;
             this.IsTextToLong = false;
+            int heightTimer = ++heightTimerCount;
 
-            // Runs every 1.5 seconds while the flag is true; returning false ends it. Text taller
-            // than the allowed height at postcard width turns red and sets IsTextToLong. Empty
-            // text keeps the previous state.
+            // Runs every 1.5 seconds while the flag is true and no newer timer was started;
+            // returning false ends it. Text taller than the allowed height at postcard width turns
+            // red and sets IsTextToLong. Empty text keeps the previous state.
             Device.StartTimer(TimeSpan.FromSeconds(1.5), () =>
             {
                 if (!string.IsNullOrEmpty(this.postcardText))
@@ -274,7 +277,7 @@ namespace AppStandard
                     }
                 }
 
-                return App.PostcardTextMaxHeightTimerActive;
+                return App.PostcardTextMaxHeightTimerActive && heightTimer == heightTimerCount;
             });
         }
 

@@ -416,6 +416,7 @@ namespace AppStandard.Tests
                 screen = phone.Run("Löschen");
                 Assert.Contains("Du hast noch keine Foto Postkarte gestaltet.", screen);
                 Assert.All(files, f => Assert.False(File.Exists(f)));
+                Assert.Empty(Directory.GetFiles(Path.Combine(phone.DataFolder, "Documents"), "*SideImage.jpg"));
             }
         }
 

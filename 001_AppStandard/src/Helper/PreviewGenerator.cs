@@ -174,6 +174,7 @@ namespace AppStandard.Helper
             // the draw fails.
             using (var stream = typeof(PreviewGenerator).GetTypeInfo().Assembly.GetManifestResourceStream("AppStandard.LocalResource.StampIconRes.png"))
             using (var skstream = new SKManagedStream(stream))
+            using (var stampBitmap = SKBitmap.Decode(skstream))
             {
                 // The stamp area is 15 mm square, set 10 mm from the top and right edges.
                 // RemoveStamp blanks exactly this rectangle, so the two must stay in step.
@@ -181,7 +182,7 @@ namespace AppStandard.Helper
                                                          (int)(10 * dpi / 25.4),
                                                          bitmap.Width - (int)(10 * dpi / 25.4),
                                                          (int)(10 * dpi / 25.4) + stampcontrolwidth);
-                canvas.DrawBitmap(SKBitmap.Decode(skstream), stampcontroldestrect);
+                canvas.DrawBitmap(stampBitmap, stampcontroldestrect);
             }
 
             //Draw Address
@@ -231,10 +232,11 @@ namespace AppStandard.Helper
             {
                 using (var stream = File.OpenRead(QRCodePath))
                 using (var skstream = new SKManagedStream(stream))
+                using (var qrCodeBitmap = SKBitmap.Decode(skstream))
                 {
                     SKRect stampcontroldestrect = new SKRect(sqrcodegap, qrcodeControlVgap, sqrcodegap + sqrcodecontrolheight,
                         qrcodeControlVgap + sqrcodecontrolwidth);
-                    canvas.DrawBitmap(SKBitmap.Decode(skstream), stampcontroldestrect,
+                    canvas.DrawBitmap(qrCodeBitmap, stampcontroldestrect,
                                                     new SKPaint { FilterQuality = SKFilterQuality.High, Color = SKColors.White.WithAlpha(255) });
                 }
 
@@ -275,7 +277,7 @@ namespace AppStandard.Helper
                     {
                         var text2TextLineSpacingPx = (int)(6 * dpi * 0.351 / 25.4);
                         var text2 = TranslationTables.Translate("QRCodeHintTextNoVideo");
-                        if (App.CurrentTemplate.VideoPath != string.Empty)
+                        if (!string.IsNullOrWhiteSpace(App.CurrentTemplate.VideoPath))
                         {
                             text2 = TranslationTables.Translate("QRCodeHintText");
                         }
@@ -319,6 +321,7 @@ namespace AppStandard.Helper
                 }
             }
             #endregion
+            canvas.Dispose();
             return bitmap;
         }
 
@@ -387,8 +390,11 @@ namespace AppStandard.Helper
             {
                 // EXIF orientation is read from a separate file stream, because the decode below
                 // opens its own.
-                var jpegInfo = ExifReader.ReadJpeg(File.OpenRead(id.Value));
-                exifDict.Add(id.Key, jpegInfo.Orientation);
+                using (var exifStream = File.OpenRead(id.Value))
+                {
+                    var jpegInfo = ExifReader.ReadJpeg(exifStream);
+                    exifDict.Add(id.Key, jpegInfo.Orientation);
+                }
                 using (var stream = new SKManagedStream(File.OpenRead(id.Value)))
                 {
                     imgDict.Add(id.Key, SKBitmap.Decode(stream));
@@ -400,13 +406,16 @@ namespace AppStandard.Helper
             {
                 // Any bound whose image name starts with FIXEDIMAGE, ignoring case, is loaded from
                 // embedded resources and not from disk.
-                if (bound.ImageName.ToUpper().StartsWith("FIXEDIMAGE", StringComparison.CurrentCulture))
+                if (bound.ImageName.ToUpperInvariant().StartsWith("FIXEDIMAGE", StringComparison.CurrentCulture))
                 {
                     Assembly assembly = typeof(PreviewGenerator).GetTypeInfo().Assembly;
 
                     var fullname = Definitions.LOCAL_RESOURCE_IMAGE_NAMESPACE_PREFIX + bound.FixedImageFile;
-                    var jpegInfo = ExifReader.ReadJpeg(assembly.GetManifestResourceStream(fullname));
-                    exifDict.Add(bound.ImageHashCode, jpegInfo.Orientation);
+                    using (var exifStream = assembly.GetManifestResourceStream(fullname))
+                    {
+                        var jpegInfo = ExifReader.ReadJpeg(exifStream);
+                        exifDict.Add(bound.ImageHashCode, jpegInfo.Orientation);
+                    }
                     using (var stream = assembly.GetManifestResourceStream(fullname))
                     using (var skstream = new SKManagedStream(stream))
                     {
@@ -471,8 +480,15 @@ namespace AppStandard.Helper
                                 destRect, quality);
                         }
                     }
+                    // The decoded image and its re-oriented copy are drawn and not needed again.
+                    if (bitmap1 != id.Value)
+                    {
+                        bitmap1.Dispose();
+                    }
+                    id.Value.Dispose();
                 }
             }
+            canvas.Dispose();
             return bitmap;
         }
 
@@ -639,6 +655,7 @@ namespace AppStandard.Helper
                                             qrcodeControlVGap + qrcodecontrolwidth);
             canvas.DrawBitmap(qrCodeBitmap, destRect,
                         new SKPaint { FilterQuality = SKFilterQuality.High });
+            canvas.Dispose();
             return RemoveStamp(backSideBitmap);
         }
 
@@ -676,9 +693,14 @@ namespace AppStandard.Helper
                                                         (int)(10 * dpi / 25.4) + stampcontrolwidth);
                 canvas.DrawRect(stampcontroldestrect, paint);
             }
+            canvas.Dispose();
             // Encoded as JPEG at quality 95.
-            var image = SKImage.FromBitmap(backBitmap);
-            return ConvertToByteArray(image.Encode(SKEncodedImageFormat.Jpeg, 95).AsStream());
+            using (var image = SKImage.FromBitmap(backBitmap))
+            using (var data = image.Encode(SKEncodedImageFormat.Jpeg, 95))
+            using (var stream = data.AsStream())
+            {
+                return ConvertToByteArray(stream);
+            }
         }
     }
 }

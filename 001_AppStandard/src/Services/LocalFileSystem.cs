@@ -125,6 +125,7 @@ namespace AppStandard.Services
             if (sourceStream != null)
             {
                 savedPath = SaveImage(sourceStream, systemHelper.GetDocumentsDirectory(), fileName);
+                sourceStream.Dispose();
             }
 
             return savedPath;
