@@ -127,6 +127,17 @@ namespace AppStandard
             }
             databaseService.DeleteDBValue(deleteDraft_StampImageKey);
 
+            // Vorder- und Rückseite löschen
+            foreach (string side in new[] { "_FrontSideImage", "_BackSideImage" })
+            {
+                string sideImagePath = databaseService.ReadDBValue(draftIDDBKey + side);
+                if (sideImagePath != string.Empty)
+                {
+                    localFileSystem.DeleteImage(Path.GetDirectoryName(sideImagePath), Path.GetFileName(sideImagePath));
+                }
+                databaseService.DeleteDBValue(draftIDDBKey + side);
+            }
+
             string deleteDraft_ID = "TemplateData_Draft_ID_" + draftIDDBKey;
             databaseService.DeleteDBValue(deleteDraft_ID);
             string deleteDraft_DisplayName = "TemplateData_Draft_DisplayName_" + draftIDDBKey;

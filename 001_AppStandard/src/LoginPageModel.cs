@@ -67,8 +67,8 @@ namespace AppStandard
                 {
                     try
                     {
-                        // A null UserName or Password throws here. The exception is caught and
-                        // only tracked, with no alert shown.
+                        // A null UserName or Password throws here. The exception is tracked and
+                        // the login error is shown.
                         if (UserName.Trim().Length > 0 && Password.Trim().Length > 0)
                         {
                             if (Connectivity.NetworkAccess == NetworkAccess.Internet)
@@ -137,6 +137,7 @@ namespace AppStandard
                     {
                         
                         Crashes.TrackError(ex);
+                        await userDialogService.AlertAsync(TranslationTables.Translate("MsgAlertLoginError"), TranslationTables.Translate("MsgAlertLoginTitle"), "OK");
 
                     }
                 });

@@ -50,9 +50,9 @@ namespace AppStandard
 
             RowDefinitionCollection rowDefinitions = new RowDefinitionCollection();
 
-            // One row per order line and per VAT entry, plus two: the separator and the sum; the
-            // header row is added beyond this count, so the grid places it in an extra auto row.
-            for (int i = 0; i < offer.order_lines.Length + offer.vats.Length + 2; i++)
+            // One row per order line and per VAT entry, plus three: the header, the separator and
+            // the sum.
+            for (int i = 0; i < offer.order_lines.Length + offer.vats.Length + 3; i++)
             {
                 rowDefinitions.Add(new RowDefinition() { Height = GridLength.Auto });
             }

@@ -432,8 +432,8 @@ namespace AppStandard
                         }
                         catch (Exception ex)
                         {
-                            // Other exception types are caught here without any alert, and the
-                            // state stays as far as it got.
+                            // Other exception types are reported, and the general voucher error
+                            // is shown below.
                             if (ex is WebException || ex is SocketException || ex is HttpRequestException)
                             {
                                 IsValidVoucher = false;
@@ -443,6 +443,12 @@ namespace AppStandard
                                 voucherErrorCode = "0";
                                 userDialogService.AlertAsync(TranslationTables.Translate("ConnectionLostText"), 
                                     TranslationTables.Translate("ConnectionLostTitle")).Wait();
+                            }
+                            else
+                            {
+                                Crashes.TrackError(ex);
+                                IsValidVoucher = false;
+                                voucherErrorCode = string.Empty;
                             }
                         }
                     });
@@ -505,8 +511,8 @@ namespace AppStandard
                         foreach (ShoppingCartItem shoppingCartItem in App.ShoppingCartList)
                         {
 
-                            // A failing database read skips the rest of this item's entries, and
-                            // the error is only reported to App Center.
+                            // A failing database read stops the order before anything is sent,
+                            // so the path lists never lose step with the cart.
                             try
                             {
                                 string imageName = "TID" + shoppingCartItem.Nr + "#" + shoppingCartItem.Date;
@@ -524,6 +530,8 @@ namespace AppStandard
                             catch (Exception ex)
                             {
                                 Crashes.TrackError(ex);
+                                await userDialogService.AlertAsync(TranslationTables.Translate("UploadToGallavoServerError"), TranslationTables.Translate("ErrorUploadOrPayment"), "OK");
+                                return;
                             }
                         }
 
@@ -961,8 +969,9 @@ namespace AppStandard
                                 // read file into a stream
                                 byte[] bytesFrontSide;
                                 using (var memoryStreamFrontSide = new MemoryStream())
+                                using (var imageStreamFrontSide = localFileSystem.LoadImage(pathFrontSide, filenameFrontSide))
                                 {
-                                    localFileSystem.LoadImage(pathFrontSide, filenameFrontSide).CopyTo(memoryStreamFrontSide);
+                                    imageStreamFrontSide.CopyTo(memoryStreamFrontSide);
                                     bytesFrontSide = memoryStreamFrontSide.ToArray();
                                 }
 
@@ -1055,9 +1064,9 @@ namespace AppStandard
 
                                         byte[] orgVideoBackSideBackSideArray;
                                         using (var memoryStreamOrgVideoBackSide = new MemoryStream())
+                                        using (var imageStreamOrgVideoBackSide = localFileSystem.LoadImage(pathBackSideVideo, filenameBackSideVideo))
                                         {
-                                            localFileSystem.LoadImage(pathBackSideVideo, filenameBackSideVideo).
-                                            CopyTo(memoryStreamOrgVideoBackSide);
+                                            imageStreamOrgVideoBackSide.CopyTo(memoryStreamOrgVideoBackSide);
                                             orgVideoBackSideBackSideArray = memoryStreamOrgVideoBackSide.ToArray();
                                         }
 
@@ -1076,9 +1085,9 @@ namespace AppStandard
 
                                     byte[] pdfBackSideBackSideArray;
                                     using (var memoryStreamBackSide = new MemoryStream())
+                                    using (var imageStreamBackSide = localFileSystem.LoadImage(pathBackSide, filenameBackSide))
                                     {
-                                        localFileSystem.LoadImage
-                                        (pathBackSide, filenameBackSide).CopyTo(memoryStreamBackSide);
+                                        imageStreamBackSide.CopyTo(memoryStreamBackSide);
                                         pdfBackSideBackSideArray = memoryStreamBackSide.ToArray();
                                     }
 

@@ -37,12 +37,9 @@ namespace AppStandard
             url = initData as string;
             IsCancelButtonEnabled = false;
 
-            // The loading dialog is started from a background task so Init returns without
-            // waiting. It is hidden after the first completed navigation.
-            Task.Run(() =>
-            {
-                userDialogService.ShowLoading(TranslationTables.Translate("MsgShowPayPalWebPage"));
-            });
+            // The loading dialog is shown before the page can load, so the first completed
+            // navigation always finds it to hide.
+            userDialogService.ShowLoading(TranslationTables.Translate("MsgShowPayPalWebPage"));
             isLoading = true;
         }
 

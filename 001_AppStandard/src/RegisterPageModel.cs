@@ -11,8 +11,8 @@ using Xamarin.Forms;
 namespace AppStandard
 {
     /// <summary>
-    /// Sign-up form. Register runs the consent, connectivity, age and required-field checks in that
-    /// order and shows one alert for the first check that fails.
+    /// Sign-up form. Register runs the consent, connectivity, age, required-field and password
+    /// confirmation checks in that order and shows one alert for the first check that fails.
     /// </summary>
     public class RegisterPageModel : FreshBasePageModel
     {
@@ -142,7 +142,8 @@ namespace AppStandard
                                 // nothing more is shown here.
                                 if (CheckMandatoryFields())
                                 {
-                                    var resultText = string.Empty;
+                                    // A confirmation that differs from the password stops the registration.
+                                    var resultText = Password == PasswordConfirm ? string.Empty : TranslationTables.Translate("ErrorMsgPasswordCheck_NotEqual");
 
                                     if (resultText == string.Empty)
                                     {

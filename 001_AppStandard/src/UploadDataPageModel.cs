@@ -64,8 +64,8 @@ namespace AppStandard
                         // list by item position and depends on that.
                         foreach (var shoppingCartItem in App.ShoppingCartList)
                         {
-                            // A failed read for one item is only logged. Its entries may then be
-                            // missing, which shifts the video list against the cart order.
+                            // A failed read for one item stops the upload through the handler
+                            // below, so no list is left out of step with the cart order.
                             try
                             {
                                 //Bilder Upload Liste
@@ -86,6 +86,7 @@ namespace AppStandard
                             catch (Exception exp)
                             {
                                 Crashes.TrackError(exp);
+                                throw;
                             }
                         }
                         if (Connectivity.NetworkAccess == Xamarin.Essentials.NetworkAccess.Internet)
@@ -346,11 +347,11 @@ namespace AppStandard
                                 files = new namedID[2] { new namedID { ID = ((itemCounter * 2) + 1).ToString(), name = "front" }, new namedID { ID = ((itemCounter * 2) + 2).ToString(), name = "back" } },
                                 price = new priceType
                                 {
-                                    amount = (int)(sumWithVat * 100),
+                                    amount = (int)Math.Round(sumWithVat * 100),
                                     amountSpecified = true,
                                     vatpercent = Definitions.MwStValue * 100,
                                     vatpercentSpecified = true,
-                                    vatamount = (int)(sumNoVat * 100),
+                                    vatamount = (int)Math.Round(sumNoVat * 100),
                                     vatamountSpecified = true,
                                     currency = TranslationTables.Translate("PayPalCurrency")
                                 },
@@ -393,8 +394,7 @@ namespace AppStandard
 
 
                             // videoCounter runs in step with itemCounter, so it requires one video
-                            // entry per cart item. If an item's read failed earlier, this index is
-                            // off or out of range.
+                            // entry per cart item, which StartUploadDataCommand always gives.
                             if (uploadVideoPathList[videoCounter++] != string.Empty)
                             {
                                 sumNoVat = 0;
@@ -418,11 +418,11 @@ namespace AppStandard
                                     qualitySpecified = true,
                                     price = new priceType
                                     {
-                                        amount = (int)(sumWithVat * 100),
+                                        amount = (int)Math.Round(sumWithVat * 100),
                                         amountSpecified = true,
                                         vatpercent = Definitions.MwStValue * 100,
                                         vatpercentSpecified = true,
-                                        vatamount = (int)(sumNoVat * 100),
+                                        vatamount = (int)Math.Round(sumNoVat * 100),
                                         vatamountSpecified = true,
                                         currency = TranslationTables.Translate("PayPalCurrency")
                                     }
@@ -452,11 +452,11 @@ namespace AppStandard
                         vat = Math.Round(sum - sum / (100 + Definitions.MwStValue) * 100.0, 2);
                         orderxml.order.price = new priceType()
                         {
-                            amount = (int)(sum * 100),
+                            amount = (int)Math.Round(sum * 100),
                             amountSpecified = true,
                             currency = TranslationTables.Translate("PayPalCurrency"),
                             vatamountSpecified = true,
-                            vatamount = (int)(vat * 100),
+                            vatamount = (int)Math.Round(vat * 100),
                             vatpercentSpecified = true,
                             vatpercent = Definitions.MwStValue * 100
                         };

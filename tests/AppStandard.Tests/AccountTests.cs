@@ -57,7 +57,7 @@ namespace AppStandard.Tests
         }
 
         [Fact]
-        public void RegisterRefusesMissingOrBadFieldsAMinorOrNoConsentWithoutSendingThenATakenLogin()
+        public void RegisterRefusesMissingOrBadFieldsAMinorNoConsentOrAnUnconfirmedPasswordWithoutSendingThenATakenLogin()
         {
             using (var server = new ServerProcess())
             using (var phone = TestFolders.StartPhone(server.Port))
@@ -79,6 +79,10 @@ namespace AppStandard.Tests
                 Assert.Contains("Bitte die AGB und Datenschutzbestimmungen bestätigen", PostcardTests.Tap(phone, "button: REGISTRIEREN"));
                 phone.Run("ok");
                 phone.Run("toggle " + phone.Number("switch: off"));
+                Type(phone, "(Passwort wiederholen)|geheim2");
+                Assert.Contains("Passwörter stimmen nicht überein", PostcardTests.Tap(phone, "button: REGISTRIEREN"));
+                phone.Run("ok");
+                Type(phone, "(Passwort wiederholen)|geheim1");
                 Assert.Contains("Die Registrierung war erfolgreich", PostcardTests.Tap(phone, "button: REGISTRIEREN"));
                 Assert.Contains("[LoginPage]", phone.Run("ok"));
 

@@ -196,6 +196,7 @@ namespace AppStandard.Tests
                 Assert.Contains("Du hast noch keine Foto Postkarte gestaltet.", Do(phone, "tap", "tab: ENTWÜRFE"));
                 Assert.True(File.Exists(Clip(phone)), "the gallery original stays");
                 Assert.Empty(Directory.GetFiles(Path.Combine(phone.DataFolder, "Movies")));
+                Assert.Empty(Directory.GetFiles(Path.Combine(phone.DataFolder, "Documents"), "*SideImage.jpg"));
             }
         }
 
@@ -237,6 +238,8 @@ namespace AppStandard.Tests
                 // 8.06 and more is a regular PayPal payment: three cards with videos make 8.94.
                 Assert.Equal(orderTypePaymentMethod.paypalexpressregular, OrderXml(Offer(phone, "PaypalExpress", true, true, true)).order.payment.method);
                 Assert.Equal(orderTypePaymentMethod.webcreditcard, OrderXml(Offer(phone, "WebCreditCard", false)).order.payment.method);
+                // Five cards make 9.95 €, sent as 995 cents, not cut to 994.
+                Assert.Equal(995, OrderXml(Offer(phone, "PaypalExpress", false, false, false, false, false)).order.price.amount);
             }
         }
 
