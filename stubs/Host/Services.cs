@@ -1,6 +1,6 @@
-// Stand-in for the Android head's platform services (002_AppStandard/src/AppStandard/Droid/
-// DependencyServices) and for the phone's dialogs: the same services on this machine, with the
-// data folder in place of the phone's storage and the console in place of its dialogs.
+// Stand-in for the Android head's platform services (AppStandard.Droid/DependencyServices) and for
+// the phone's dialogs: the same services on this machine, with the data folder in place of the
+// phone's storage and the console in place of its dialogs.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
