@@ -23,7 +23,6 @@ using System.IO;
 using System.Linq;
 using System.Timers;
 using Xamarin.Forms.Platform.Android;
-using DateTimeObj = System.DateTime;
 using File = Java.IO.File;
 using FileStream = System.IO.FileStream;
 using JavaObject = Java.Lang.Object;
@@ -42,10 +41,10 @@ namespace FullCameraApp.Droid
     {
         private const int FRAME_PROCESS_DELAY    = 500;
         private const int FRAME_PROCESS_SIZE = 200;
-        private DateTimeObj _lastFrameAnalzedTime;
+        private DateTime _lastFrameAnalyzedTime;
         private MotionHistory _motionHistory;
-        private IBackgroundSubtractor _forgroundDetector;
-        private Mat _forgroundMask = new Mat();
+        private IBackgroundSubtractor _foregroundDetector;
+        private Mat _foregroundMask = new Mat();
         public static EventHandler TakeFotoEvent;
         public static EventHandler DetectionActivated;
         private bool initialMotionRateHasCalmDown;
@@ -68,7 +67,7 @@ namespace FullCameraApp.Droid
         }
 
         Context context;
-        byte[] Buff;
+        byte[] previewBuffer;
         RelativeLayout mainLayout;
         TextureView liveView;
         Android.Hardware.Camera camera;
@@ -255,21 +254,17 @@ namespace FullCameraApp.Droid
             // ratio, taken from the top of the bitmap. The camera is only used here to reopen the
             // device if it was released.
             decimal cameraAspectRatio = (decimal)Height / (decimal)Width;
-            Android.Graphics.Bitmap _b = Android.Graphics.Bitmap.CreateBitmap(liveView.Bitmap, 0, 0, liveView.Bitmap.Width, (int)((decimal)liveView.Bitmap.Width * cameraAspectRatio));
-            Android.Graphics.Bitmap newBitmap = _b;
-            Android.Graphics.Bitmap flippedBitmap;
+            Android.Graphics.Bitmap newBitmap = Android.Graphics.Bitmap.CreateBitmap(liveView.Bitmap, 0, 0, liveView.Bitmap.Width, (int)(liveView.Bitmap.Width * cameraAspectRatio));
             Android.Graphics.Matrix flipHorizontalMatrix = new Android.Graphics.Matrix();
             // A scale of -1 on X mirrors the image horizontally, so the saved photo matches the
             // mirrored front-camera preview.
             flipHorizontalMatrix.PreScale(-1, 1);
-            flippedBitmap = Android.Graphics.Bitmap.CreateBitmap(newBitmap, 0, 0, newBitmap.Width, newBitmap.Height, flipHorizontalMatrix, true);
-
-            return flippedBitmap;
+            return Android.Graphics.Bitmap.CreateBitmap(newBitmap, 0, 0, newBitmap.Width, newBitmap.Height, flipHorizontalMatrix, true);
         }
 
         public FileInfo SaveBitmap(Context context, Android.Graphics.Bitmap bmp, string folderName, MediaScannerConnection.IOnScanCompletedListener onScanCompleteListener)
         {
-            DateTimeObj now = DateTimeObj.Now;
+            DateTime now = DateTime.Now;
             // Month, day and time fields are zero-padded, so each second gives its own name. Two
             // shots in the same second overwrite each other because of FileMode.Create.
             string fileName = string.Format("IMG_{0}{1:D2}{2:D2}_{3:D2}{4:D2}{5:D2}.jpg", now.Year, now.Month, now.Day, now.Hour, now.Minute, now.Second);
@@ -363,9 +358,9 @@ namespace FullCameraApp.Droid
             parameters.SetPreviewSize(size.Width, size.Height);
             // NV21 uses 12 bits per pixel. For example, 640x480 gives 640*480*12/8 = 460800 bytes.
             var bufferSize = size.Width * size.Height * Android.Graphics.ImageFormat.GetBitsPerPixel(ImageFormatType.Nv21) / 8;
-            Buff = new byte[bufferSize];
+            previewBuffer = new byte[bufferSize];
             camera.SetParameters(parameters);
-            camera.AddCallbackBuffer(Buff);
+            camera.AddCallbackBuffer(previewBuffer);
             camera.SetPreviewTexture(surface);
         }
 
@@ -381,22 +376,22 @@ namespace FullCameraApp.Droid
             // Preview frames arrive far faster than they can be analysed, so at most one frame is
             // analysed per FRAME_PROCESS_DELAY milliseconds. The first frame always passes because
             // the field starts at DateTime.MinValue.
-            if ((DateTimeObj.Now - _lastFrameAnalzedTime).TotalMilliseconds > FRAME_PROCESS_DELAY)
+            if ((DateTime.Now - _lastFrameAnalyzedTime).TotalMilliseconds > FRAME_PROCESS_DELAY)
             {
-                _lastFrameAnalzedTime = DateTimeObj.Now;
+                _lastFrameAnalyzedTime = DateTime.Now;
                 DetectMove(imageData);
             }
         }
 
-        private async void DetectMove_NEW(byte[] imageData)
+        private async void DetectMoveAboveAverage(byte[] imageData)
         {
             try
             {
 
-                byte[] CroppedImageData = ConvertYuvToJpeg(imageData, this.camera);
+                byte[] croppedImageData = ConvertYuvToJpeg(imageData, this.camera);
 
-                Android.Graphics.Bitmap Bit = bytesToBitmap(CroppedImageData);
-                double motion = ProcessFrame(Bit);
+                Android.Graphics.Bitmap bitmap = BytesToBitmap(croppedImageData);
+                double motion = ProcessFrame(bitmap);
                 motion = motion / 3000;
                 getMotionRateCounter++;
                 getMotionRateSum = getMotionRateSum + motion;
@@ -466,11 +461,11 @@ namespace FullCameraApp.Droid
         {
             try
             {
-                byte[] CroppedImageData = ConvertYuvToJpeg(imageData, this.camera);
+                byte[] croppedImageData = ConvertYuvToJpeg(imageData, this.camera);
 
-                Android.Graphics.Bitmap Bit = bytesToBitmap(CroppedImageData);
+                Android.Graphics.Bitmap bitmap = BytesToBitmap(croppedImageData);
 
-                double motion = ProcessFrame(Bit);
+                double motion = ProcessFrame(bitmap);
                 // The result of ProcessFrame is divided by 3000, and App.MotionSliderValue is
                 // compared against this scaled value.
                 motion = motion / 3000;
@@ -557,9 +552,7 @@ namespace FullCameraApp.Droid
 
         public Android.Graphics.Bitmap BytesToBitmap(byte[] imageBytes)
         {
-            Android.Graphics.Bitmap bitmap = Android.Graphics.BitmapFactory.DecodeByteArray(imageBytes, 0, imageBytes.Length);
-
-            return bitmap;
+            return Android.Graphics.BitmapFactory.DecodeByteArray(imageBytes, 0, imageBytes.Length);
         }
         private byte[] ConvertYuvToJpeg(byte[] yuvData, Android.Hardware.Camera camera)
         {
@@ -578,31 +571,23 @@ namespace FullCameraApp.Droid
             // negative offset.
             yuv.CompressToJpeg(new Rect(width - FRAME_PROCESS_SIZE, height - FRAME_PROCESS_SIZE, width, height), quality, ms);
 
-            byte[] image = ms.ToArray();
-
-            return image;
-        }
-        public Android.Graphics.Bitmap bytesToBitmap(byte[] imageBytes)
-        {
-            Android.Graphics.Bitmap bitmap = Android.Graphics.BitmapFactory.DecodeByteArray(imageBytes, 0, imageBytes.Length);
-
-            return bitmap;
+            return ms.ToArray();
         }
         private double ProcessFrame(Android.Graphics.Bitmap cameraImage)
         {
             Mat grayWithBorders = new Mat(cameraImage);
             grayWithBorders = new Mat(grayWithBorders, new System.Drawing.Rectangle(0, 0, cameraImage.Width, cameraImage.Height));
 
-            if (_forgroundDetector == null)
+            if (_foregroundDetector == null)
             {
                 // The first argument reuses FRAME_PROCESS_DELAY (500) as the subtractor history
                 // length; 16 is the variance threshold, and true turns on shadow detection.
-                _forgroundDetector = new BackgroundSubtractorMOG2(FRAME_PROCESS_DELAY, 16, true);
+                _foregroundDetector = new BackgroundSubtractorMOG2(FRAME_PROCESS_DELAY, 16, true);
             }
 
-            _forgroundDetector.Apply(grayWithBorders, _forgroundMask);
+            _foregroundDetector.Apply(grayWithBorders, _foregroundMask);
 
-            _motionHistory.Update(_forgroundMask);
+            _motionHistory.Update(_foregroundMask);
 
             //get a copy of the motion mask and enhance its color
             double[] minValues, maxValues;
@@ -622,7 +607,7 @@ namespace FullCameraApp.Droid
             double seg_angle, orientation;
             System.Drawing.Rectangle rect = new System.Drawing.Rectangle(0, 0, motionMask.Width, motionMask.Height);
 
-            _motionHistory.MotionInfo(_forgroundMask, rect, out seg_angle, out orientation);
+            _motionHistory.MotionInfo(_foregroundMask, rect, out seg_angle, out orientation);
             // Only the orientation reported by MotionInfo is returned as the motion measure.
             // motionMask and motionImage do not affect the result.
             return orientation;

@@ -76,7 +76,7 @@ namespace AppStandard.Droid.DependencyServices
                             string contactId = cursor.GetString(cursor.GetColumnIndex(ContactsContract.Contacts.InterfaceConsts.Id));
 
                             int counterPostalResults = 0;
-                            string[] projection1 = {
+                            string[] postalProjection = {
                         ContactsContract.CommonDataKinds.StructuredPostal.Street,
                         ContactsContract.CommonDataKinds.StructuredPostal.Postcode,
                         ContactsContract.CommonDataKinds.StructuredPostal.City,
@@ -84,15 +84,15 @@ namespace AppStandard.Droid.DependencyServices
                     };
                             // Postal rows live in the data table and are matched by contact id, so
                             // there is one extra query per named contact.
-                            ICursor cursosPostal = context.ApplicationContext.ContentResolver.Query(ContactsContract.CommonDataKinds.StructuredPostal.ContentUri, projection1, "contact_id = ?", new string[] { contactId }, null);
-                            while (cursosPostal.MoveToNext())
+                            ICursor postalCursor = context.ApplicationContext.ContentResolver.Query(ContactsContract.CommonDataKinds.StructuredPostal.ContentUri, postalProjection, "contact_id = ?", new string[] { contactId }, null);
+                            while (postalCursor.MoveToNext())
                             {
                                 AppStandard.Model.Address address = new AppStandard.Model.Address();
 
-                                address.City = cursosPostal.GetString(cursosPostal.GetColumnIndex(ContactsContract.CommonDataKinds.StructuredPostal.City));
-                                address.PostalCode = cursosPostal.GetString(cursosPostal.GetColumnIndex(ContactsContract.CommonDataKinds.StructuredPostal.Postcode));
-                                address.Street = cursosPostal.GetString(cursosPostal.GetColumnIndex(ContactsContract.CommonDataKinds.StructuredPostal.Street));
-                                address.Country = cursosPostal.GetString(cursosPostal.GetColumnIndex(ContactsContract.CommonDataKinds.StructuredPostal.Country));
+                                address.City = postalCursor.GetString(postalCursor.GetColumnIndex(ContactsContract.CommonDataKinds.StructuredPostal.City));
+                                address.PostalCode = postalCursor.GetString(postalCursor.GetColumnIndex(ContactsContract.CommonDataKinds.StructuredPostal.Postcode));
+                                address.Street = postalCursor.GetString(postalCursor.GetColumnIndex(ContactsContract.CommonDataKinds.StructuredPostal.Street));
+                                address.Country = postalCursor.GetString(postalCursor.GetColumnIndex(ContactsContract.CommonDataKinds.StructuredPostal.Country));
 
                                 // FirstAddress copies only the first postal row; the counter stops
                                 // at 1 and serves only as a "has an address" flag.
@@ -100,10 +100,10 @@ namespace AppStandard.Droid.DependencyServices
                                 {
                                     contact.FirstAddress = new AppStandard.Model.Address();
 
-                                    contact.FirstAddress.City = cursosPostal.GetString(cursosPostal.GetColumnIndex(ContactsContract.CommonDataKinds.StructuredPostal.City));
-                                    contact.FirstAddress.PostalCode = cursosPostal.GetString(cursosPostal.GetColumnIndex(ContactsContract.CommonDataKinds.StructuredPostal.Postcode));
-                                    contact.FirstAddress.Street = cursosPostal.GetString(cursosPostal.GetColumnIndex(ContactsContract.CommonDataKinds.StructuredPostal.Street));
-                                    contact.FirstAddress.Country = cursosPostal.GetString(cursosPostal.GetColumnIndex(ContactsContract.CommonDataKinds.StructuredPostal.Country));
+                                    contact.FirstAddress.City = postalCursor.GetString(postalCursor.GetColumnIndex(ContactsContract.CommonDataKinds.StructuredPostal.City));
+                                    contact.FirstAddress.PostalCode = postalCursor.GetString(postalCursor.GetColumnIndex(ContactsContract.CommonDataKinds.StructuredPostal.Postcode));
+                                    contact.FirstAddress.Street = postalCursor.GetString(postalCursor.GetColumnIndex(ContactsContract.CommonDataKinds.StructuredPostal.Street));
+                                    contact.FirstAddress.Country = postalCursor.GetString(postalCursor.GetColumnIndex(ContactsContract.CommonDataKinds.StructuredPostal.Country));
 
                                     counterPostalResults++;
                                 }
@@ -114,7 +114,7 @@ namespace AppStandard.Droid.DependencyServices
                             }
                             // The cursor is closed only on the normal path; an exception thrown
                             // while reading skips this call.
-                            cursosPostal.Close();
+                            postalCursor.Close();
 
                             // Contacts with no postal address are left out of the result.
                             if (counterPostalResults > 0)

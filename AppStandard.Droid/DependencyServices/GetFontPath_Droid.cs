@@ -22,10 +22,10 @@ namespace AppStandard.Droid.DependencyServices
         public SKTypeface GetSkiaSharpFont(string fontName)
         {
             SKTypeface rValue;
-            using (var typeface = MainApplication.ActivityContext.Assets.Open(fontName))
+            using (var asset = MainApplication.ActivityContext.Assets.Open(fontName))
             {
                 MemoryStream memstrm = new MemoryStream();
-                typeface.CopyTo(memstrm);
+                asset.CopyTo(memstrm);
                 memstrm.Flush();
                 // Rewinds the stream, otherwise SkiaSharp would read from the end and find no
                 // data.

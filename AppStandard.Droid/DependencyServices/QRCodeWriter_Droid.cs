@@ -33,7 +33,7 @@ namespace AppStandard.Droid.DependencyServices
             Bitmap barcodeBitMap = barcodeWriter.Write(barCodeContent);
             // The factory runs each time the image loads and returns a fresh JPEG stream. The same
             // bitmap is encoded again on every load.
-            ImageSource barCodeImage = ImageSource.FromStream(() =>
+            return ImageSource.FromStream(() =>
             {
                 var memStream = new System.IO.MemoryStream();
 
@@ -42,8 +42,6 @@ namespace AppStandard.Droid.DependencyServices
                 memStream.Seek(0, System.IO.SeekOrigin.Begin);
                 return memStream;
             });
-
-            return barCodeImage;
         }
     }
 }
