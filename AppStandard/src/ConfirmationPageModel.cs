@@ -109,10 +109,10 @@ namespace AppStandard
             databaseService.DeleteDBValue(videoIDDBkey);
 
 
-            string deleteDraft_IDKey = "TemplateData_Draft_PostcardText_" + draftIDDBKey;
-            databaseService.DeleteDBValue(deleteDraft_IDKey);
-            string deleteDraft_DisplayNameKey = "TemplateData_Draft_PostcardFont_" + draftIDDBKey;
-            databaseService.DeleteDBValue(deleteDraft_DisplayNameKey);
+            string deleteDraft_PostcardTextKey = "TemplateData_Draft_PostcardText_" + draftIDDBKey;
+            databaseService.DeleteDBValue(deleteDraft_PostcardTextKey);
+            string deleteDraft_PostcardFontKey = "TemplateData_Draft_PostcardFont_" + draftIDDBKey;
+            databaseService.DeleteDBValue(deleteDraft_PostcardFontKey);
             string deleteDraft_AddressKey = "TemplateData_Draft_Address_" + draftIDDBKey;
             databaseService.DeleteDBValue(deleteDraft_AddressKey);
 

@@ -175,16 +175,16 @@ namespace AppStandard
         private String orderID;
 
         // true if the payment already successfully passed here
-        bool payPalSuccess = false;
+        bool paymentSuccess = false;
         public bool PaymentSuccess
         {
             get
             {
-                return payPalSuccess;
+                return paymentSuccess;
             }
             set
             {
-                payPalSuccess = value;
+                paymentSuccess = value;
                 RaisePropertyChanged("PaymentSuccess");
             }
         }
@@ -379,17 +379,17 @@ namespace AppStandard
                                 }
                                 string xmlInvoiceString;
                                 int fullPrice;
-                                int pricesByCountry;
+                                int priceWithoutShipping;
                                 // The UTF-8 bytes of the XML are read back as ISO-8859-1, one char
                                 // per byte, so each non-ASCII character becomes several Latin-1
                                 // characters in the string sent to the service.
-                                NamedID setNamedId = App.GallavoService.getOffer(sessionID,
-                                    Encoding.GetEncoding("ISO-8859-1").GetString(Encoding.UTF8.GetBytes(orderxml.ToXmlString())), "xml", out xmlInvoiceString, out fullPrice, out pricesByCountry);
-                                voucherErrorCode = setNamedId.ID;
+                                NamedID offerNamedId = App.GallavoService.getOffer(sessionID,
+                                    Encoding.GetEncoding("ISO-8859-1").GetString(Encoding.UTF8.GetBytes(orderxml.ToXmlString())), "xml", out xmlInvoiceString, out fullPrice, out priceWithoutShipping);
+                                voucherErrorCode = offerNamedId.ID;
 
                                 if (!voucherErrorCode.Equals("0"))
                                 {
-                                    Console.WriteLine("Fehler bei getOffer: " + setNamedId.ID + " - " + setNamedId.name);
+                                    Console.WriteLine("Fehler bei getOffer: " + offerNamedId.ID + " - " + offerNamedId.name);
                                     IsValidVoucher = false;
                                     // A refused code does not stay in the order: it keeps the vouchers of the offer shown.
                                     orderxml.order.vouchers = offerVouchers;
@@ -418,15 +418,15 @@ namespace AppStandard
                                     // euros into cents. For example, 19.99 becomes 1999. Zero here
                                     // later skips payment in StartGallavoCommunication.
                                     PTSOfferPriceForPayPal = Convert.ToDecimal(xmlInvoice.price.amount * 100);
-                                    var OfferPriceForPayPal = Math.Round((Convert.ToDecimal(PTSOfferPriceForPayPal) / 100), 2);
+                                    var offerPriceEuro = Math.Round((PTSOfferPriceForPayPal / 100), 2);
                                     // The tax is taken out of a gross price. With MwStValue 19 and
                                     // 119.00, that is 119.00 - 119.00/119*100 = 19.00, and the net
                                     // price shown is 100.00.
-                                    var offerTax = Math.Round(OfferPriceForPayPal
-                                                              - OfferPriceForPayPal / (100 + Definitions.MwStValue) * 100, 2);
-                                    AllItemsEuro = (OfferPriceForPayPal - offerTax).ToString("0.00") + TranslationTables.Translate("Currency");
+                                    var offerTax = Math.Round(offerPriceEuro
+                                                              - offerPriceEuro / (100 + Definitions.MwStValue) * 100, 2);
+                                    AllItemsEuro = (offerPriceEuro - offerTax).ToString("0.00") + TranslationTables.Translate("Currency");
                                     TaxEuro = offerTax.ToString("0.00") + TranslationTables.Translate("Currency");
-                                    SumEuro = OfferPriceForPayPal.ToString("0.00") + TranslationTables.Translate("Currency");
+                                    SumEuro = offerPriceEuro.ToString("0.00") + TranslationTables.Translate("Currency");
                                 }
                             }
                         }
@@ -660,7 +660,7 @@ namespace AppStandard
                             if (!doneGetOrderInvoice)
                             {
                                 NamedID namedId = App.GallavoService.getOrderInvoice(sessionID, orderID, "xml",
-                                                                                   out string OrderInvoice, out int FullPrice, out int PricesByCountry);
+                                                                                   out string OrderInvoice, out int FullPrice, out int PriceWithoutShipping);
                                 if (!(namedId.ID.Equals("0")))
                                 {
                                     Console.WriteLine("Error calling getOrderInvoice: " + namedId.ID + " - " + namedId.name);
@@ -737,7 +737,7 @@ namespace AppStandard
                                 if (!doneGetOrderInvoice)
                                 {
                                     NamedID namedId = App.GallavoService.getOrderInvoice(sessionID, orderID, "xml",
-                                                                                       out string OrderInvoice, out int FullPrice, out int PricesByCountry);
+                                                                                       out string OrderInvoice, out int FullPrice, out int PriceWithoutShipping);
                                     if (!(namedId.ID.Equals("0")))
                                     {
                                         Console.WriteLine("Error calling getOrderInvoice: " + namedId.ID + " - " + namedId.name);
@@ -883,7 +883,7 @@ namespace AppStandard
                                 if (!doneGetOrderInvoice)
                                 {
                                     NamedID namedId = App.GallavoService.getOrderInvoice(sessionID, orderID, "xml",
-                                                                                       out string OrderInvoice, out int FullPrice, out int PricesByCountry);
+                                                                                       out string OrderInvoice, out int FullPrice, out int PriceWithoutShipping);
                                     if (!(namedId.ID.Equals("0")))
                                     {
                                         Console.WriteLine("Error calling getOrderInvoice: " + namedId.ID + " - " + namedId.name);
@@ -1062,18 +1062,18 @@ namespace AppStandard
                                         // path with filename removed
                                         string pathBackSideVideo = Path.GetDirectoryName(uploadImagePathList[(imageIndex * 2) + 1]);
 
-                                        byte[] orgVideoBackSideBackSideArray;
+                                        byte[] orgBackSideArray;
                                         using (var memoryStreamOrgVideoBackSide = new MemoryStream())
                                         using (var imageStreamOrgVideoBackSide = localFileSystem.LoadImage(pathBackSideVideo, filenameBackSideVideo))
                                         {
                                             imageStreamOrgVideoBackSide.CopyTo(memoryStreamOrgVideoBackSide);
-                                            orgVideoBackSideBackSideArray = memoryStreamOrgVideoBackSide.ToArray();
+                                            orgBackSideArray = memoryStreamOrgVideoBackSide.ToArray();
                                         }
 
-                                        SkiaSharp.SKBitmap orgBack = SkiaSharp.SKBitmap.Decode(orgVideoBackSideBackSideArray);
-                                        SkiaSharp.SKBitmap newQRcodes = SkiaSharp.SKBitmap.Decode(backQRCodeArray);
+                                        SkiaSharp.SKBitmap orgBack = SkiaSharp.SKBitmap.Decode(orgBackSideArray);
+                                        SkiaSharp.SKBitmap newQRCode = SkiaSharp.SKBitmap.Decode(backQRCodeArray);
 
-                                        backDecodedArray = PreviewGenerator.ReCreateBacksideWithNewQRCode(orgBack, newQRcodes);
+                                        backDecodedArray = PreviewGenerator.ReCreateBacksideWithNewQRCode(orgBack, newQRCode);
                                     }
                                 }
                                 else // no video existing!
@@ -1083,15 +1083,15 @@ namespace AppStandard
                                     // path with filename removed
                                     string pathBackSide = Path.GetDirectoryName(uploadImagePathList[(imageIndex * 2) + 1]);
 
-                                    byte[] pdfBackSideBackSideArray;
+                                    byte[] pdfBackSideArray;
                                     using (var memoryStreamBackSide = new MemoryStream())
                                     using (var imageStreamBackSide = localFileSystem.LoadImage(pathBackSide, filenameBackSide))
                                     {
                                         imageStreamBackSide.CopyTo(memoryStreamBackSide);
-                                        pdfBackSideBackSideArray = memoryStreamBackSide.ToArray();
+                                        pdfBackSideArray = memoryStreamBackSide.ToArray();
                                     }
 
-                                    SkiaSharp.SKBitmap pdfBack = SkiaSharp.SKBitmap.Decode(pdfBackSideBackSideArray);
+                                    SkiaSharp.SKBitmap pdfBack = SkiaSharp.SKBitmap.Decode(pdfBackSideArray);
                                     backDecodedArray = PreviewGenerator.RemoveStamp(pdfBack);
                                 }
 
@@ -1153,11 +1153,11 @@ namespace AppStandard
                             namedIdTransfer.ID = "close";
                             namedIdTransfer.name = "close";
                             CurrentProgress = 0.9;
-                            NamedID namedId2 = App.GallavoService.closeOrder(sessionID, namedIdTransfer, out invoiceNumber);
-                            if (!(namedId2.ID.Equals("0")))
+                            NamedID namedId = App.GallavoService.closeOrder(sessionID, namedIdTransfer, out invoiceNumber);
+                            if (!(namedId.ID.Equals("0")))
                             {
-                                Console.WriteLine("Error in CloseOrder: " + namedId2.ID + " - " + namedId2.name);
-                                Crashes.TrackError(new Exception("Error in CloseOrder: " + namedId2.ID + " - " + namedId2.name));
+                                Console.WriteLine("Error in CloseOrder: " + namedId.ID + " - " + namedId.name);
+                                Crashes.TrackError(new Exception("Error in CloseOrder: " + namedId.ID + " - " + namedId.name));
                                 NoError = false;
                                 return false;
                             }
@@ -1245,25 +1245,25 @@ namespace AppStandard
 
             // initData must be a PTSUploadPageParameter. Any other type gives a null reference on
             // the next line.
-            PTSUploadPageParameter pTSUploadPageParameter = initData as PTSUploadPageParameter;
-            sessionID = pTSUploadPageParameter.sessionID;
-            openSessionResponse = pTSUploadPageParameter.openSessionResponse;
-            orderxml = pTSUploadPageParameter.orderxml;
-            PTSOfferPriceForPayPal = pTSUploadPageParameter.PTSOfferPriceForPayPal;
-            paymentType = pTSUploadPageParameter.paymentType;
+            PTSUploadPageParameter parameter = initData as PTSUploadPageParameter;
+            sessionID = parameter.sessionID;
+            openSessionResponse = parameter.openSessionResponse;
+            orderxml = parameter.orderxml;
+            PTSOfferPriceForPayPal = parameter.PTSOfferPriceForPayPal;
+            paymentType = parameter.paymentType;
 
 
             // Same net, tax and total split as in RedeemVoucherCommand. The price is in cents, so
             // 11900 shows 119.00 in total and 19.00 tax at a rate of 19.
-            var OfferPriceForPayPal = Math.Round((Convert.ToDecimal(PTSOfferPriceForPayPal) / 100), 2);
-            var offerTax = Math.Round(OfferPriceForPayPal
-                                      - OfferPriceForPayPal / (100 + Definitions.MwStValue) * 100, 2);
+            var offerPriceEuro = Math.Round((PTSOfferPriceForPayPal / 100), 2);
+            var offerTax = Math.Round(offerPriceEuro
+                                      - offerPriceEuro / (100 + Definitions.MwStValue) * 100, 2);
             TaxEuro = offerTax.ToString("0.00") + TranslationTables.Translate("Currency");
             TaxLabelText = TranslationTables.Translate("TaxLabel") + Model.Definitions.MwStValue + " %";
-            AllItemsEuro = (OfferPriceForPayPal - offerTax).ToString("0.00") + TranslationTables.Translate("Currency");
-            SumEuro = OfferPriceForPayPal.ToString("0.00") + TranslationTables.Translate("Currency");
+            AllItemsEuro = (offerPriceEuro - offerTax).ToString("0.00") + TranslationTables.Translate("Currency");
+            SumEuro = offerPriceEuro.ToString("0.00") + TranslationTables.Translate("Currency");
 
-            ((OrderOverviewPage)CurrentPage).UpdateOffer(pTSUploadPageParameter.offer);
+            ((OrderOverviewPage)CurrentPage).UpdateOffer(parameter.offer);
 
             // update user specific part of the screen
             AppStandard.Model.RestAPI.RestUser.REST_User loginUser = App.LoginUser;

@@ -73,13 +73,13 @@ namespace AppStandard
             }
         }
 
-        bool iIsPaymentMethodWebCreditCard;
+        bool isPaymentMethodWebCreditCard;
         public bool IsPaymentMethodWebCreditCard
         {
-            get { return iIsPaymentMethodWebCreditCard; }
+            get { return isPaymentMethodWebCreditCard; }
             set
             {
-                iIsPaymentMethodWebCreditCard = value;
+                isPaymentMethodWebCreditCard = value;
                 // When the change comes from the UI rather than from the PayPal setter, mirror it
                 // into PayPal. That call raises the guard flag, so the chain stops after one
                 // round.

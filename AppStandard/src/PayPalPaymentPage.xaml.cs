@@ -16,8 +16,8 @@ namespace AppStandard
 			WebView.Navigated += (sender, e) =>
 			{
 				// BindingContext may not be set yet or be another type; loads are then ignored.
-				if (BindingContext is PayPalPaymentPageModel ppppm)
-					ppppm.NavigatedCommand(e);
+				if (BindingContext is PayPalPaymentPageModel pageModel)
+					pageModel.OnNavigated(e);
 			};
 		}
 	}

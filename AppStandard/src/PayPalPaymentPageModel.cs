@@ -46,7 +46,7 @@ namespace AppStandard
 
         public Command CancelCommand { get => new Command(async () => await CoreMethods.PopPageModel(null, true)); }
 
-        public async void NavigatedCommand(WebNavigatedEventArgs args)
+        public async void OnNavigated(WebNavigatedEventArgs args)
         {
             // Webpage nach Ladevorgang anzeigen
 
@@ -70,12 +70,12 @@ namespace AppStandard
                 // PayPal Prozess erfolgreich
 
                 var query = new Uri(args.Url).Query;
-                var retu = HttpUtility.ParseQueryString(query);
+                var queryValues = HttpUtility.ParseQueryString(query);
 
                 // WebView schließen und die orginal orderpageseite anzeigen
                 await CoreMethods.PopPageModel(null, true);
                 IsCancelButtonEnabled = true;
-                MessagingCenter.Send<PayPalPaymentPageModel, string>(this, "PaypalExpress_Success", retu["token"]);
+                MessagingCenter.Send<PayPalPaymentPageModel, string>(this, "PaypalExpress_Success", queryValues["token"]);
             }
             else if (args.Url.StartsWith("https://pay.shop-service.example/client/payment_error.html", System.StringComparison.CurrentCulture))
             {

@@ -94,10 +94,10 @@ namespace AppStandard
                             // A null result means the connection was lost, and the user has
                             // already been alerted inside the worker. False means the service
                             // rejected the request or the payment type was unknown.
-                            bool? isAlSucessfull = await StartGallavoCommunication_GetOffer(uploadVideoPathList);
-                            if (isAlSucessfull != null)
+                            bool? isAllSuccessful = await StartGallavoCommunication_GetOffer(uploadVideoPathList);
+                            if (isAllSuccessful != null)
                             {
-                                if (isAlSucessfull == true)
+                                if (isAllSuccessful == true)
                                 {
                                     var parameter = new PTSUploadPageParameter
                                     {
@@ -117,7 +117,7 @@ namespace AppStandard
                             // so a lost connection does not produce two dialogs before the page is
                             // popped.
                             CurrentProgress = 0;
-                            if (isAlSucessfull != null)
+                            if (isAllSuccessful != null)
                             {
                                 CurrentProgress = 0;
                                 await userDialogService.AlertAsync(new AlertConfig()
@@ -229,7 +229,7 @@ namespace AppStandard
                         // OrderXML vorbereiten
                         orderxml = new gallavo_order_xml();
 
-                        orderxml.protocol_version = new namedID { ID = "02010200", name = "manual" };
+                        orderxml.protocol_version = new namedID { ID = Definitions.protocol_versionID, name = "manual" };
 
                         orderxml.received = new nodeType[1];
                         orderxml.received[0] = new nodeType { position = 1 };
@@ -327,14 +327,14 @@ namespace AppStandard
                         // video lines.
                         foreach (var shoppingCartItem in App.ShoppingCartList)
                         {
-                            double sumNoVat = 0;
+                            double vatAmount = 0;
                             double sumWithVat = 0;
 
                             sumWithVat = Math.Round(shoppingCartItem.ItemSumEuroValue, 2);
                             // The VAT share is taken out of a gross price. For example, with a
                             // rate of 19 and a gross of 11.90, the net is 10.00 and the result is
                             // 1.90, sent as 190 cents.
-                            sumNoVat = Math.Round(sumWithVat - sumWithVat / (100 + Definitions.MwStValue) * 100.0, 2);
+                            vatAmount = Math.Round(sumWithVat - sumWithVat / (100 + Definitions.MwStValue) * 100.0, 2);
 
                             orderLineList.Add(new orderTypeOrder_line
                             {
@@ -351,7 +351,7 @@ namespace AppStandard
                                     amountSpecified = true,
                                     vatpercent = Definitions.MwStValue * 100,
                                     vatpercentSpecified = true,
-                                    vatamount = (int)Math.Round(sumNoVat * 100),
+                                    vatamount = (int)Math.Round(vatAmount * 100),
                                     vatamountSpecified = true,
                                     currency = TranslationTables.Translate("PayPalCurrency")
                                 },
@@ -397,11 +397,11 @@ namespace AppStandard
                             // entry per cart item, which StartUploadDataCommand always gives.
                             if (uploadVideoPathList[videoCounter++] != string.Empty)
                             {
-                                sumNoVat = 0;
+                                vatAmount = 0;
                                 sumWithVat = 0;
 
                                 sumWithVat = Math.Round(shoppingCartItem.ExtraSumEuroValue, 2);
-                                sumNoVat = Math.Round(sumWithVat - sumWithVat / (100 + Definitions.MwStValue) * 100.0, 2);
+                                vatAmount = Math.Round(sumWithVat - sumWithVat / (100 + Definitions.MwStValue) * 100.0, 2);
 
 
                                 // The video extra becomes its own line, placed right after the
@@ -422,7 +422,7 @@ namespace AppStandard
                                         amountSpecified = true,
                                         vatpercent = Definitions.MwStValue * 100,
                                         vatpercentSpecified = true,
-                                        vatamount = (int)Math.Round(sumNoVat * 100),
+                                        vatamount = (int)Math.Round(vatAmount * 100),
                                         vatamountSpecified = true,
                                         currency = TranslationTables.Translate("PayPalCurrency")
                                     }
@@ -496,7 +496,7 @@ namespace AppStandard
                         Console.Out.WriteLine(orderxml.ToXmlString());
 
                         // Bestellung bei Gallavo einreichen
-                        AppStandard.Model.GallavoService.NamedID getOfferResult = App.GallavoService.getOffer(sessionID, System.Text.Encoding.GetEncoding("ISO-8859-1").GetString(System.Text.Encoding.UTF8.GetBytes(orderxml.ToXmlString())), "xml", out string orderResponseBase64, out PTSOfferPriceForPayPal, out int offerValidDays);
+                        AppStandard.Model.GallavoService.NamedID getOfferResult = App.GallavoService.getOffer(sessionID, System.Text.Encoding.GetEncoding("ISO-8859-1").GetString(System.Text.Encoding.UTF8.GetBytes(orderxml.ToXmlString())), "xml", out string offerXml, out PTSOfferPriceForPayPal, out int priceWithoutShipping);
 
                         if (!getOfferResult.ID.Equals("0"))
                         {
@@ -506,7 +506,7 @@ namespace AppStandard
                         }
 
                         // get offer
-                        offer = AppStandard.Model.InvoiceXml.invoice.FromXmlString(orderResponseBase64);
+                        offer = AppStandard.Model.InvoiceXml.invoice.FromXmlString(offerXml);
                         Console.WriteLine("Get offer for full price " + PTSOfferPriceForPayPal);
 
                         CurrentProgress = 1;
@@ -564,8 +564,7 @@ namespace AppStandard
         public override void Init(object initData)
         {
             base.Init(initData);
-            var data = initData as string;
-            paymentType = data;
+            paymentType = initData as string;
             StartUploadDataCommand.Execute(null);
 
         }

@@ -7,7 +7,7 @@ namespace AppStandard
     {
         public VoucherPage()
         {
-            // Builds the XAML layout; UserName stays null before this call.
+            // Builds the XAML layout; VoucherEntry stays null before this call.
             InitializeComponent();
         }
     }
