@@ -450,8 +450,7 @@ namespace AppStandard
         {
             base.OnAppearing();
 
-            string link = Definitions.DummyQRCodeURL;
-            CreateDummyQRCode(link);
+            CreateDummyQRCode(Definitions.DummyQRCodeURL);
         }
     }
 }

@@ -67,7 +67,7 @@ namespace AppStandard
                     postcardLogo = postcardLogoDB;
                 }
 
-                string postcardText = this.databaseService.ReadDBValue(key: "TemplateData_Draft_DisplayName_" + App.CurrentTemplate.DraftDBKey);
+                string storedDisplayName = this.databaseService.ReadDBValue(key: "TemplateData_Draft_DisplayName_" + App.CurrentTemplate.DraftDBKey);
                 // Date is the part after '#' in DraftDBKey, e.g. "TID1001#3.5.2021 14:07:09" gives
                 // "3.5.2021 14:07:09". An empty VideoPath means no video, so no extra text and an
                 // extra price of 0.
@@ -77,7 +77,7 @@ namespace AppStandard
                     Nr = App.CurrentTemplate.Nr,
                     Date = (App.CurrentTemplate.DraftDBKey.Split('#'))[1],
                     DisplayName = App.CurrentTemplate.DisplayName,
-                    ItemText = postcardText,
+                    ItemText = storedDisplayName,
                     ExtraText = App.CurrentTemplate.VideoPath == string.Empty ? string.Empty : " + Video",
                     ItemLogo = postcardLogo,
 
@@ -100,8 +100,7 @@ namespace AppStandard
                 // The cart refresh event is raised by hand only on Android.
                 if (Device.RuntimePlatform == "Android")
                 { 
-                    EventArgs e = new EventArgs();
-                    this.UpdateShoppingCart(this, e);
+                    this.UpdateShoppingCart(this, new EventArgs());
                 }
             }
         });

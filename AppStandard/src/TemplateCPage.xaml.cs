@@ -57,11 +57,11 @@ namespace AppStandard
                     {
                         // Keys are hashcode strings, so a stored path only reloads when its key
                         // matches this page's image instance hashcode.
-                        foreach (string stmp in model.imageDict.Keys)
+                        foreach (string key in model.imageDict.Keys)
                         {
-                            if (App.CurrentTemplate.ImageIDPathDict.ContainsKey(stmp))
+                            if (App.CurrentTemplate.ImageIDPathDict.ContainsKey(key))
                             {
-                                model.imageDict[stmp].Source = App.CurrentTemplate.ImageIDPathDict[stmp];
+                                model.imageDict[key].Source = App.CurrentTemplate.ImageIDPathDict[key];
                             }
                         }
                     }

@@ -23,13 +23,13 @@ namespace AppStandard
             databaseService = database;
         }
 
-        private ObservableCollection<PCTemplate> pcsTemplateList;
+        private ObservableCollection<PCTemplate> pcTemplateList;
         public ObservableCollection<PCTemplate> PCTemplateList
         {
-            get { return pcsTemplateList; }
+            get { return pcTemplateList; }
             set
             {
-                pcsTemplateList = value;
+                pcTemplateList = value;
                 RaisePropertyChanged(nameof(this.PCTemplateList));
             }
         }

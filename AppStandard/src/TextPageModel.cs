@@ -205,13 +205,11 @@ namespace AppStandard
             App.CurrentTemplate.PostcardFont = this.SelectedFont;
 
             // store info into DB
-            string key = "TemplateData_Draft_PostcardText_" + App.CurrentTemplate.DraftDBKey;
-            string value = this.PostcardText;
-            this.databaseService.UpdateDBValue(key, value);
+            string textKey = "TemplateData_Draft_PostcardText_" + App.CurrentTemplate.DraftDBKey;
+            this.databaseService.UpdateDBValue(textKey, this.PostcardText);
 
-            string key2 = "TemplateData_Draft_PostcardFont_" + App.CurrentTemplate.DraftDBKey;
-            string value2 = this.SelectedFont;
-            this.databaseService.UpdateDBValue(key2, value2);
+            string fontKey = "TemplateData_Draft_PostcardFont_" + App.CurrentTemplate.DraftDBKey;
+            this.databaseService.UpdateDBValue(fontKey, this.SelectedFont);
 
         }
 
@@ -225,22 +223,22 @@ namespace AppStandard
 
             // first display, nothing was saved so far. This means we need to load DB
             // else we take the information from the app class
-            string key = "TemplateData_Draft_PostcardText_" + App.CurrentTemplate.DraftDBKey;
+            string textKey = "TemplateData_Draft_PostcardText_" + App.CurrentTemplate.DraftDBKey;
 
-            string val = databaseService.ReadDBValue(key);
-            if (!string.IsNullOrWhiteSpace(val))
+            string storedText = databaseService.ReadDBValue(textKey);
+            if (!string.IsNullOrWhiteSpace(storedText))
             {
-                PostcardText = val;
-                App.CurrentTemplate.PostcardText = val;
+                PostcardText = storedText;
+                App.CurrentTemplate.PostcardText = storedText;
             }
 
-            string key2 = "TemplateData_Draft_PostcardFont_" + App.CurrentTemplate.DraftDBKey;
+            string fontKey = "TemplateData_Draft_PostcardFont_" + App.CurrentTemplate.DraftDBKey;
 
-            string val2 = databaseService.ReadDBValue(key2);
-            if (!string.IsNullOrWhiteSpace(val2))
+            string storedFont = databaseService.ReadDBValue(fontKey);
+            if (!string.IsNullOrWhiteSpace(storedFont))
             {
-                SelectedFont = val2;
-                App.CurrentTemplate.PostcardFont = val2;
+                SelectedFont = storedFont;
+                App.CurrentTemplate.PostcardFont = storedFont;
             }
             else
             {

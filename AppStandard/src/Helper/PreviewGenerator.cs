@@ -102,12 +102,12 @@ namespace AppStandard.Helper
             };
             // The width of the rotated label is used as its vertical extent on the divider, so the
             // white gap grows with the text.
-            var textsize = lineTextPaint.MeasureText(Definitions.BacksideLineText);
+            var lineTextWidth = lineTextPaint.MeasureText(Definitions.BacksideLineText);
 
             // now preparing for text rendering, but first paint a white rectangle to "remove" the middle part 
             // of the divider line for the text to stand out
-            canvas.DrawLine((int)(bitmap.Width - (76 * dpi / 25.4) - 1.2 * dpi / 25.4 / 2), (int)(bitmap.Height / 2 - textsize / 2 - 2 * dpi / 25.4),
-               (int)(bitmap.Width - (76 * dpi / 25.4) - 1.2 * dpi / 25.4 / 2), (int)(bitmap.Height / 2 + textsize / 2 + 2 * dpi / 25.4),
+            canvas.DrawLine((int)(bitmap.Width - (76 * dpi / 25.4) - 1.2 * dpi / 25.4 / 2), (int)(bitmap.Height / 2 - lineTextWidth / 2 - 2 * dpi / 25.4),
+               (int)(bitmap.Width - (76 * dpi / 25.4) - 1.2 * dpi / 25.4 / 2), (int)(bitmap.Height / 2 + lineTextWidth / 2 + 2 * dpi / 25.4),
                new SKPaint
                {
                    StrokeWidth = (float)(1.2 * dpi / 25.4),
@@ -187,9 +187,8 @@ namespace AppStandard.Helper
 
             //Draw Address
             var addressLineSpacingPx = (float)(TextLineSpacingPt * dpi * 0.351 / 25.4);
-            // Although the name says horizontal, this is the y position of the first address line,
-            // 50 mm from the top.
-            int AddressHorizontalGap = (int)(50 * dpi / 25.4); // Abstand unten
+            // The y position of the first address line, 50 mm from the top.
+            int addressTop = (int)(50 * dpi / 25.4); // Abstand unten
             SKPaint addressFontPaint;
             addressFontPaint = new SKPaint
             {
@@ -202,17 +201,16 @@ namespace AppStandard.Helper
             };
             try
             {
-                // Although the name says vertical, this is the x position, 7.5 mm right of the
-                // divider.
-                float AddressVerticalGap = (float)(bitmap.Width - 76 * dpi / 25.4 + 7.5 * dpi / 25.4);  // Linker Rand!                
-                canvas.DrawText(App.CurrentTemplate.ReceiverAddress.Name, AddressVerticalGap, AddressHorizontalGap, addressFontPaint);
-                canvas.DrawText(App.CurrentTemplate.ReceiverAddress.FirstAddress.Street, AddressVerticalGap, AddressHorizontalGap + addressLineSpacingPx, addressFontPaint);
+                // The x position, 7.5 mm right of the divider.
+                float addressLeft = (float)(bitmap.Width - 76 * dpi / 25.4 + 7.5 * dpi / 25.4);  // Linker Rand!                
+                canvas.DrawText(App.CurrentTemplate.ReceiverAddress.Name, addressLeft, addressTop, addressFontPaint);
+                canvas.DrawText(App.CurrentTemplate.ReceiverAddress.FirstAddress.Street, addressLeft, addressTop + addressLineSpacingPx, addressFontPaint);
                 canvas.DrawText(App.CurrentTemplate.ReceiverAddress.FirstAddress.PostalCode + " " + App.CurrentTemplate.ReceiverAddress.FirstAddress.City,
-                    AddressVerticalGap,
-                    AddressHorizontalGap + addressLineSpacingPx + addressLineSpacingPx, addressFontPaint);
+                    addressLeft,
+                    addressTop + addressLineSpacingPx + addressLineSpacingPx, addressFontPaint);
                 // The country line skips one line slot and sits four spacings below the name.
-                canvas.DrawText(App.CurrentTemplate.ReceiverAddress.FirstAddress.Country, AddressVerticalGap,
-                    AddressHorizontalGap + addressLineSpacingPx + addressLineSpacingPx + addressLineSpacingPx + addressLineSpacingPx, addressFontPaint);
+                canvas.DrawText(App.CurrentTemplate.ReceiverAddress.FirstAddress.Country, addressLeft,
+                    addressTop + addressLineSpacingPx + addressLineSpacingPx + addressLineSpacingPx + addressLineSpacingPx, addressFontPaint);
             }
             finally
             {
@@ -234,9 +232,9 @@ namespace AppStandard.Helper
                 using (var skstream = new SKManagedStream(stream))
                 using (var qrCodeBitmap = SKBitmap.Decode(skstream))
                 {
-                    SKRect stampcontroldestrect = new SKRect(sqrcodegap, qrcodeControlVgap, sqrcodegap + sqrcodecontrolheight,
+                    SKRect qrCodeDestRect = new SKRect(sqrcodegap, qrcodeControlVgap, sqrcodegap + sqrcodecontrolheight,
                         qrcodeControlVgap + sqrcodecontrolwidth);
-                    canvas.DrawBitmap(qrCodeBitmap, stampcontroldestrect,
+                    canvas.DrawBitmap(qrCodeBitmap, qrCodeDestRect,
                                                     new SKPaint { FilterQuality = SKFilterQuality.High, Color = SKColors.White.WithAlpha(255) });
                 }
 
@@ -246,8 +244,8 @@ namespace AppStandard.Helper
                     sqrcodecontrolwidth, new SKPaint() { Color = SKColor.Parse("d5e9e8"), Style = SKPaintStyle.StrokeAndFill });
 
                 //Draw QR Code Write-in-Text
-                SKPaint writeInTextPaint;
-                writeInTextPaint = new SKPaint
+                SKPaint headingTextPaint;
+                headingTextPaint = new SKPaint
                 {
                     Style = SKPaintStyle.Fill,
                     Color = SKColors.Black,
@@ -258,13 +256,13 @@ namespace AppStandard.Helper
                 };
                 try
                 {
-                    var text1TextSizePx = (int)(7 * dpi * 0.351 / 25.4);
-                    var text1 = !string.IsNullOrWhiteSpace(App.CurrentTemplate.VideoPath)
+                    var headingTextSizePx = (int)(7 * dpi * 0.351 / 25.4);
+                    var headingText = !string.IsNullOrWhiteSpace(App.CurrentTemplate.VideoPath)
                         ? TranslationTables.Translate("QRCodeHeading")
                         : TranslationTables.Translate("QRCodeHeadingNoVideo");
 
-                    SKPaint writeInTextPaint2;
-                    writeInTextPaint2 = new SKPaint
+                    SKPaint hintTextPaint;
+                    hintTextPaint = new SKPaint
                     {
                         Style = SKPaintStyle.Fill,
                         Color = SKColors.Black,
@@ -275,49 +273,49 @@ namespace AppStandard.Helper
                     };
                     try
                     {
-                        var text2TextLineSpacingPx = (int)(6 * dpi * 0.351 / 25.4);
-                        var text2 = TranslationTables.Translate("QRCodeHintTextNoVideo");
+                        var hintLineSpacingPx = (int)(6 * dpi * 0.351 / 25.4);
+                        var hintText = TranslationTables.Translate("QRCodeHintTextNoVideo");
                         if (!string.IsNullOrWhiteSpace(App.CurrentTemplate.VideoPath))
                         {
-                            text2 = TranslationTables.Translate("QRCodeHintText");
+                            hintText = TranslationTables.Translate("QRCodeHintText");
                         }
                         var maxWidth = (int)(bitmap.Width
                             - 84.6 * dpi / 25.4
                             - (sqrcodegap + sqrcodecontrolheight + 2.1 * dpi / 25.4));
 
-                        var text2Lines = SplitLines(text2, writeInTextPaint2, maxWidth);
-                        var text2Height = text2Lines.Length * text2TextLineSpacingPx;
+                        var hintLines = SplitLines(hintText, hintTextPaint, maxWidth);
+                        var hintHeight = hintLines.Length * hintLineSpacingPx;
 
                         // Heading and hint are centred together on the QR box's midline, taking
                         // the heading as 1.5 times its size; the hint starts just below the
                         // heading.
-                        int text2VGap = (qrcodeControlVgap + sqrcodecontrolwidth / 2) - ((text2Height + text1TextSizePx * 3 / 2) / 2)
-                                          + text1TextSizePx * 3 / 2;
+                        int hintVGap = (qrcodeControlVgap + sqrcodecontrolwidth / 2) - ((hintHeight + headingTextSizePx * 3 / 2) / 2)
+                                          + headingTextSizePx * 3 / 2;
 
-                        foreach (var line in text2Lines)
+                        foreach (var line in hintLines)
                         {
                             canvas.DrawText(line,
                                 (int)(sqrcodegap + sqrcodecontrolheight  + 2.1 * dpi / 25.4),
-                                text2VGap,
-                                writeInTextPaint2);
-                            text2VGap += text2TextLineSpacingPx;
+                                hintVGap,
+                                hintTextPaint);
+                            hintVGap += hintLineSpacingPx;
                         }
 
                         // only draw 1 line for this text
-                        int text1VGap = (qrcodeControlVgap + sqrcodecontrolwidth / 2) - (text2Height + text1TextSizePx * 3 / 2) / 2;
-                        canvas.DrawText(text1,
+                        int headingVGap = (qrcodeControlVgap + sqrcodecontrolwidth / 2) - (hintHeight + headingTextSizePx * 3 / 2) / 2;
+                        canvas.DrawText(headingText,
                             (int)(sqrcodegap + sqrcodecontrolheight + 2.1 * dpi / 25.4),
-                            text1VGap,
-                            writeInTextPaint);
+                            headingVGap,
+                            headingTextPaint);
                     }
                     finally
                     {
-                        writeInTextPaint2?.Dispose();
+                        hintTextPaint?.Dispose();
                     }
                 }
                 finally
                 {
-                    writeInTextPaint?.Dispose();
+                    headingTextPaint?.Dispose();
                 }
             }
             #endregion
@@ -433,7 +431,7 @@ namespace AppStandard.Helper
                     var isCropped = IsCropped(id.Key);
                     var exif = exifDict[id.Key];
                     //correct orientation only if the image is not cropped
-                    var bitmap1 = isCropped ? id.Value : ResetOrientation(id.Value, exif);
+                    var orientedBitmap = isCropped ? id.Value : ResetOrientation(id.Value, exif);
 
                     var layoutBounds = GetLayoutBounds(id.Key);
 
@@ -457,7 +455,7 @@ namespace AppStandard.Helper
                     else
                     {
                         // SourceRect and DestRect, with different proportions.      
-                        double sourceAspect = 1d * bitmap1.Width / bitmap1.Height;
+                        double sourceAspect = 1d * orientedBitmap.Width / orientedBitmap.Height;
                         double destAspect = 1d * destRect.Width / destRect.Height;
 
                         var quality = new SKPaint() { FilterQuality = SKFilterQuality.High };
@@ -465,25 +463,25 @@ namespace AppStandard.Helper
                         // from its sides, otherwise from top and bottom.
                         if (sourceAspect > destAspect)
                         {
-                            int adjustedWidth = (int)(destAspect * bitmap1.Height);
-                            int adjLeft = (bitmap1.Width - adjustedWidth) / 2;
-                            canvas.DrawBitmap(bitmap1, new SKRect(adjLeft, 0, adjLeft + adjustedWidth, bitmap1.Height - 1),
+                            int adjustedWidth = (int)(destAspect * orientedBitmap.Height);
+                            int adjLeft = (orientedBitmap.Width - adjustedWidth) / 2;
+                            canvas.DrawBitmap(orientedBitmap, new SKRect(adjLeft, 0, adjLeft + adjustedWidth, orientedBitmap.Height - 1),
                                 destRect, quality);
                         }
                         else
                         {
                             // There is vertical clipping of the image.
-                            int adjustedHeight = (int)(bitmap1.Width / destAspect);
-                            int adjTop = (bitmap1.Height - adjustedHeight) / 2;
+                            int adjustedHeight = (int)(orientedBitmap.Width / destAspect);
+                            int adjTop = (orientedBitmap.Height - adjustedHeight) / 2;
 
-                            canvas.DrawBitmap(bitmap1, new SKRect(0, adjTop, bitmap1.Width - 1, adjTop + adjustedHeight),
+                            canvas.DrawBitmap(orientedBitmap, new SKRect(0, adjTop, orientedBitmap.Width - 1, adjTop + adjustedHeight),
                                 destRect, quality);
                         }
                     }
                     // The decoded image and its re-oriented copy are drawn and not needed again.
-                    if (bitmap1 != id.Value)
+                    if (orientedBitmap != id.Value)
                     {
-                        bitmap1.Dispose();
+                        orientedBitmap.Dispose();
                     }
                     id.Value.Dispose();
                 }
