@@ -135,9 +135,9 @@ namespace AppStandard {
                 OkText = TranslationTables.Translate("DeleteContact"),
                 CancelText = TranslationTables.Translate("SourceCancelLabel")
             })) { 
-                ToastConfig tmp = new ToastConfig("Adresse löschen....");
-                tmp.SetBackgroundColor(System.Drawing.Color.FromArgb(226, 6, 19));
-                using (Acr.UserDialogs.UserDialogs.Instance.Toast(tmp)) {
+                ToastConfig toastConfig = new ToastConfig("Adresse löschen....");
+                toastConfig.SetBackgroundColor(System.Drawing.Color.FromArgb(226, 6, 19));
+                using (Acr.UserDialogs.UserDialogs.Instance.Toast(toastConfig)) {
                     // The key is built from the same prefix used for loading plus Name, so the
                     // entry is matched by name only.
                     var delKey = "LRU_Address_" + deleteContactItem.Name;

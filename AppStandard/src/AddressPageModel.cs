@@ -278,7 +278,7 @@ namespace AppStandard
                     // The draft's display name is just the receiver name, stored under a key made
                     // from the current template's draft key.
                     string dbKey = "TemplateData_Draft_DisplayName_" + App.CurrentTemplate.DraftDBKey;
-                    string dbValue = (Name);
+                    string dbValue = Name;
                     databaseService.UpdateDBValue(dbKey, dbValue);
                     //If Receiver dont have a country were we can install the app, we deacitvate the option
                     bool possibleInstall = Array.IndexOf(Definitions.CanInstallAppCountries, Country) != -1;
@@ -443,9 +443,7 @@ namespace AppStandard
                     {
                         if (currentAddressIndex != -1)
                         {
-                            var currentIndex = currentAddressIndex;
-
-                            Contact objAddress = FindContactByIndex(currentIndex);
+                            Contact objAddress = FindContactByIndex(currentAddressIndex);
 
                             objAddress.Name = Name;
                             objAddress.FirstAddress.Street = Street;
@@ -739,7 +737,7 @@ namespace AppStandard
         {
             if (Name != string.Empty)
             {
-                string dbKeyCountryList = "LRU_Address_" + Name;
+                string dbKeyLRUAddress = "LRU_Address_" + Name;
                 StringBuilder actualAddress_DB_Value = new StringBuilder();
                 actualAddress_DB_Value.Append(Name);
                 // Fields are joined with '#'. A '#' typed inside a field would add an extra field
@@ -752,7 +750,7 @@ namespace AppStandard
                 actualAddress_DB_Value.Append(City);
                 actualAddress_DB_Value.Append("#");
                 actualAddress_DB_Value.Append(Country);
-                databaseService.UpdateDBValue(dbKeyCountryList, actualAddress_DB_Value.ToString());
+                databaseService.UpdateDBValue(dbKeyLRUAddress, actualAddress_DB_Value.ToString());
             }
         }
 
@@ -849,7 +847,7 @@ namespace AppStandard
 
             //Stamp Image
             string dbKey_StampImage = "TemplateData_Draft_StampImage_" + App.CurrentTemplate.DraftDBKey;
-            string dbValue_StampImage = (StampFotoPath);
+            string dbValue_StampImage = StampFotoPath;
             databaseService.UpdateDBValue(dbKey_StampImage, dbValue_StampImage);
         }
 
@@ -875,8 +873,8 @@ namespace AppStandard
                 char[] delimiterChars = { '#' };
                 // Expects at least five parts. A value with fewer '#' separators throws
                 // IndexOutOfRange. Extra parts beyond the fifth are ignored.
-                string[] panCardDetails = dbValue_Address.Split(delimiterChars);
-                App.CurrentTemplate.ReceiverAddress = new Contact { Name = panCardDetails[0], FirstAddress = new Address { Street = panCardDetails[1], PostalCode = panCardDetails[2], City = panCardDetails[3], Country = panCardDetails[4] } };
+                string[] addressParts = dbValue_Address.Split(delimiterChars);
+                App.CurrentTemplate.ReceiverAddress = new Contact { Name = addressParts[0], FirstAddress = new Address { Street = addressParts[1], PostalCode = addressParts[2], City = addressParts[3], Country = addressParts[4] } };
 
                 Name = App.CurrentTemplate.ReceiverAddress.Name;
                 Street = App.CurrentTemplate.ReceiverAddress.FirstAddress.Street;

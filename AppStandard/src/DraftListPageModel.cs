@@ -240,7 +240,7 @@ namespace AppStandard
                 });
                 if (confirmation)
                 {
-                    using (var progress = UserDialogs.Instance.Toast(new ToastConfig("Vorlage löschen....").SetBackgroundColor(System.Drawing.Color.FromArgb((int)0xE2, (int)0x06, (int)0x13))))
+                    using (var progress = UserDialogs.Instance.Toast(new ToastConfig("Vorlage löschen....").SetBackgroundColor(System.Drawing.Color.FromArgb(0xE2, 0x06, 0x13))))
                     {
                         //delete Database and Data
 
@@ -297,10 +297,10 @@ namespace AppStandard
                         databaseService.DeleteDBValue(videoIDDBkey);
 
 
-                        string deleteDraft_IDKey = "TemplateData_Draft_PostcardText_" + deleteDraftKey;
-                        databaseService.DeleteDBValue(deleteDraft_IDKey);
-                        string deleteDraft_DisplayNameKey = "TemplateData_Draft_PostcardFont_" + deleteDraftKey;
-                        databaseService.DeleteDBValue(deleteDraft_DisplayNameKey);
+                        string deleteDraft_PostcardTextKey = "TemplateData_Draft_PostcardText_" + deleteDraftKey;
+                        databaseService.DeleteDBValue(deleteDraft_PostcardTextKey);
+                        string deleteDraft_PostcardFontKey = "TemplateData_Draft_PostcardFont_" + deleteDraftKey;
+                        databaseService.DeleteDBValue(deleteDraft_PostcardFontKey);
                         string deleteDraft_AddressKey = "TemplateData_Draft_Address_" + deleteDraftKey;
                         databaseService.DeleteDBValue(deleteDraft_AddressKey);
 
@@ -359,18 +359,18 @@ namespace AppStandard
         {
             // list of all drafts
             string templateIDDBKey = "TemplateData_Draft_Template_";
-            List<string> draftList = databaseService.ReadStartWithDBValue(templateIDDBKey);
+            List<string> draftKeyList = databaseService.ReadStartWithDBValue(templateIDDBKey);
 
             ISystemHelper helper = DependencyService.Get<ISystemHelper>();
 
             this.DraftList.Clear();
 
-            var demoDraftList = new List<DraftItem>();
+            var draftItemList = new List<DraftItem>();
             //foreach draft entry
-            foreach (var draft in draftList)
+            foreach (var draft in draftKeyList)
             {
-                string dateDBKey = "TemplateData_Draft_DisplayName_" + draft;
-                string draftDisplayName = databaseService.ReadDBValue(dateDBKey);
+                string displayNameDBKey = "TemplateData_Draft_DisplayName_" + draft;
+                string draftDisplayName = databaseService.ReadDBValue(displayNameDBKey);
 
                 // set logo by template
                 string logoImage = Definitions.TemplateLogo;
@@ -417,12 +417,12 @@ namespace AppStandard
                         ID = draft.Split(new char[] { '#' })[0]
                     };
 
-                    demoDraftList.Add(draftItem);
+                    draftItemList.Add(draftItem);
                 }
             }
             // A new collection replaces the old one, so bindings are notified through the property
             // setter.
-            this.DraftList = new ObservableCollection<DraftItem>(demoDraftList);
+            this.DraftList = new ObservableCollection<DraftItem>(draftItemList);
 
             this.SetDraftListVisibility();
         }

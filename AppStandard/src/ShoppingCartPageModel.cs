@@ -205,9 +205,9 @@ namespace AppStandard
 
         void LoadTemplateData(string draftID)
         {
-            var toastC = new ToastConfig("Vorlage laden....");
-            toastC.SetBackgroundColor(System.Drawing.Color.FromArgb(226, 6, 19));
-            using (UserDialogs.Instance.Toast(toastC))
+            var toastConfig = new ToastConfig("Vorlage laden....");
+            toastConfig.SetBackgroundColor(System.Drawing.Color.FromArgb(226, 6, 19));
+            using (UserDialogs.Instance.Toast(toastConfig))
             {
 
                 string key_CountImages = "TemplateData_Draft_CountImages_" + draftID;
@@ -329,10 +329,10 @@ namespace AppStandard
                 await userDialogService.AlertAsync(new AlertConfig() { Message = TranslationTables.Translate("DuplicateText"), OkText = TranslationTables.Translate("AllPlaceHolderNotFilledOK") });
 
                 // show active page with new item as selected draft
-                string sItem = databaseService.ReadDBValue("TemplateData_Draft_DisplayName_" + App.CurrentTemplate.DraftDBKey);
+                string draftDisplayName = databaseService.ReadDBValue("TemplateData_Draft_DisplayName_" + App.CurrentTemplate.DraftDBKey);
                 App.AutomaticSelectedDraftItemAfterDuplication = new DraftItem();
                 App.AutomaticSelectedDraftItemAfterDuplication.DraftLogo = Definitions.TemplateLogo;
-                App.AutomaticSelectedDraftItemAfterDuplication.DraftName = sItem;
+                App.AutomaticSelectedDraftItemAfterDuplication.DraftName = draftDisplayName;
                 // The key has the form "TID<Nr>#<date>", so part 0 is the ID and part 1 is the
                 // date; a '#' inside Nr would shift both parts.
                 App.AutomaticSelectedDraftItemAfterDuplication.DraftDate = App.CurrentTemplate.DraftDBKey.Split('#')[1];
@@ -540,11 +540,11 @@ namespace AppStandard
 
                 // Every image is written to a new GUID-named file so the copy never shares image
                 // files with the source draft.
-                foreach (string imageHashCode in App.CurrentTemplate.ImageIDPathDict.Keys)
+                foreach (string imageName in App.CurrentTemplate.ImageIDPathDict.Keys)
                 {
                     // LoadTemplateData keyed the images by their slot name ("ImageN").
-                    string imagePathKey = "TemplateData_" + imageHashCode + "_" + App.CurrentTemplate.DraftDBKey;
-                    string imagePath = App.CurrentTemplate.ImageIDPathDict[imageHashCode];
+                    string imagePathKey = "TemplateData_" + imageName + "_" + App.CurrentTemplate.DraftDBKey;
+                    string imagePath = App.CurrentTemplate.ImageIDPathDict[imageName];
                     string newImgPath_noPrefix = Guid.NewGuid().ToString() + System.IO.Path.GetExtension(imagePath);
                     string imageDirectory = System.IO.Path.GetDirectoryName(imagePath);
                     string imageFilename = System.IO.Path.GetFileName(imagePath);
