@@ -81,8 +81,7 @@ namespace AppStandard
                     // The flag is stored before the intro is shown, so a launch that ends during
                     // the intro still opens the tabs next time.
                     Database.UpdateDBValue("IntroAlreadyShowed", "TRUE");
-                    FreshNavigationContainer masterDetailPage = new FreshNavigationContainer(FreshPageModelResolver.ResolvePageModel<IntroCaruselPageModel>(), "Intro");
-                    Application.Current.MainPage = masterDetailPage;
+                    Application.Current.MainPage = new FreshNavigationContainer(FreshPageModelResolver.ResolvePageModel<IntroCaruselPageModel>(), "Intro");
                 }
                 else
                 {

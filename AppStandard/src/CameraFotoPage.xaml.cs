@@ -32,8 +32,8 @@ namespace AppStandard
                     var status = await CrossPermissions.Current.RequestPermissionAsync<CameraPermission>();
                     if (status == PermissionStatus.Granted)
                     {
-                        var status2 = await CrossPermissions.Current.RequestPermissionAsync<StoragePermission>();
-                        if (status2 == PermissionStatus.Granted)
+                        var storageStatus = await CrossPermissions.Current.RequestPermissionAsync<StoragePermission>();
+                        if (storageStatus == PermissionStatus.Granted)
                         {
                             IDatabase databaseService = FreshMvvm.FreshIOC.Container.Resolve<IDatabase>();
 
@@ -41,9 +41,9 @@ namespace AppStandard
                             string readSelectedTimerSecondsIndividualValue = databaseService.ReadDBValue("SelectedTimerSecondsIndividualValue");
                             if (!string.IsNullOrEmpty(readSelectedTimerSecondsIndividualValue))
                             {
-                                Int32 convertID = 0;
-                                if (Int32.TryParse(readSelectedTimerSecondsIndividualValue, out convertID))
-                                App.TimeSeconds = convertID;
+                                Int32 seconds = 0;
+                                if (Int32.TryParse(readSelectedTimerSecondsIndividualValue, out seconds))
+                                App.TimeSeconds = seconds;
                                 else
                                 App.TimeSeconds = 5;                           
                             }
@@ -56,9 +56,9 @@ namespace AppStandard
                                 }
                                 else
                                 {
-                                    Int32 convertID = 0;
-                                    if (Int32.TryParse(readSelectedTimerSecondValue, out convertID))
-                                        App.TimeSeconds = convertID;
+                                    Int32 seconds = 0;
+                                    if (Int32.TryParse(readSelectedTimerSecondValue, out seconds))
+                                        App.TimeSeconds = seconds;
                                     else
                                         App.TimeSeconds = 5;
                                 }                               
@@ -68,11 +68,11 @@ namespace AppStandard
                             string readSelectedMotionSlider = databaseService.ReadDBValue("SelectedMotionSliderValue");
                             if (!string.IsNullOrEmpty(readSelectedMotionSlider))
                             {
-                                double convertID = 0;
-                                if (double.TryParse(readSelectedMotionSlider, out convertID))
+                                double sliderValue = 0;
+                                if (double.TryParse(readSelectedMotionSlider, out sliderValue))
                                 {
-                                    convertID += 1;
-                                    App.MotionSliderValue = 1600 - convertID*150;                
+                                    sliderValue += 1;
+                                    App.MotionSliderValue = 1600 - sliderValue*150;                
                                 }
                                 else
                                    App.MotionSliderValue = 1150;                               

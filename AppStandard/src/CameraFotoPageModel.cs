@@ -214,7 +214,7 @@ namespace AppStandard
                 {
                     videoPath = "VideoEnglishCut.mp4";
                 }
-                await CoreMethods.PushPageModel<InfoPageModel>((object)(videoPath), false, true);
+                await CoreMethods.PushPageModel<InfoPageModel>(videoPath, false, true);
             });
         }
 
@@ -312,7 +312,7 @@ namespace AppStandard
                     {
                         videoPath = "VideoEnglishCut.mp4";
                     }
-                    await CoreMethods.PushPageModel<VideoPageModel>((object)(videoPath), true, true);                   
+                    await CoreMethods.PushPageModel<VideoPageModel>(videoPath, true, true);                   
                 }
             }
         }

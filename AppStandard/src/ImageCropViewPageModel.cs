@@ -104,7 +104,7 @@ namespace AppStandard
 
             this.Source = initDataValue.Source;
 
-            ((this.CurrentPage as ImageCropViewPage)).SetCropViewSize(initDataValue.Height, initDataValue.Width);
+            (this.CurrentPage as ImageCropViewPage).SetCropViewSize(initDataValue.Height, initDataValue.Width);
 
             this.Rotation = 0;
             this.XOffset = 0;

@@ -83,8 +83,7 @@ namespace AppStandard
                                         string, string>()
                                 };
 
-                                var navigationText = TranslationTables.Translate("LoginText");
-                                using (userDialogService.Loading(navigationText, null, null, true))
+                                using (userDialogService.Loading(TranslationTables.Translate("LoginText"), null, null, true))
                                 {
                                     result = await restService.GetSession();
                                     if (result)

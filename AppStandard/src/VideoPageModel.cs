@@ -53,28 +53,28 @@ namespace AppStandard
                 if (videoURI.StartsWith("http"))
                 {
                     // trat als Uri-String auf = ????.mp4 / ohne Serverangabe
-                    string videoUri = string.Empty;
+                    string sourceUri = string.Empty;
                     // URLs already on the files server are used as they are.
                     if (videoURI.StartsWith(Definitions.VideoUploadServer, StringComparison.InvariantCultureIgnoreCase))
                     {
-                        videoUri = videoURI;
+                        sourceUri = videoURI;
                     }
                     else
                     {
-                        Uri uri = new Uri(uriString: videoURI);
+                        Uri uri = new Uri(videoURI);
 
                         string uriQueryString = uri.Query;
                         // Other URLs keep only their query, without the leading '?', appended to
                         // the upload server; no query falls back to the default video.
-                        videoUri = string.IsNullOrWhiteSpace(value: uriQueryString) ? Definitions.DefaultVideoUrl : Definitions.VideoUploadServer + uriQueryString.Substring(1);
+                        sourceUri = string.IsNullOrWhiteSpace(uriQueryString) ? Definitions.DefaultVideoUrl : Definitions.VideoUploadServer + uriQueryString.Substring(1);
 
                     }
-                    this.VideoSource = VideoSource.FromUri(uriString: videoUri);
+                    this.VideoSource = VideoSource.FromUri(sourceUri);
                 }
                 else
                 {
                     // trat als Filename auf mit absoluten Pfad = /Users/.../.....mp4
-                    this.VideoSource = VideoSource.FromFile(file: "file://" + videoURI);
+                    this.VideoSource = VideoSource.FromFile("file://" + videoURI);
                 }
             }
             catch (Exception ex)

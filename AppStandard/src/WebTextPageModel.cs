@@ -63,10 +63,10 @@ namespace AppStandard
         /// </summary>
         public override void Init(object initData)
         {
-            var myWebViewModel = (initData as WebtextPageModelInitData);
+            var webTextData = initData as WebtextPageModelInitData;
 
-            this.Title = myWebViewModel.Title;
-            this.HtmlText = myWebViewModel.HtmlText;
+            this.Title = webTextData.Title;
+            this.HtmlText = webTextData.HtmlText;
         }
     }
 }
