@@ -289,7 +289,7 @@ namespace AppStandard
                     SaveCurrentAddressToLRUList();
 
                     //ADEV-723
-                    SaveReceiverAddressListToDatbase();
+                    SaveReceiverAddressListToDatabase();
 
                     // Pflichteingaben prüfen!!!
                     if (await CheckAddressFilled())
@@ -779,7 +779,7 @@ namespace AppStandard
         /// consecutive slots from 0. Writing stops at the first failed write, so later receivers
         /// are not stored.
         /// </summary>
-        private void SaveReceiverAddressListToDatbase()
+        private void SaveReceiverAddressListToDatabase()
         {
             try
             {
