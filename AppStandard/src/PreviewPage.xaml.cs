@@ -130,7 +130,7 @@ namespace AppStandard
             var generatedBitmap = PreviewGenerator.ResetOrientation(renderedBitmap, ExifLib.ExifOrientation.RightTop);
 
             // calculate the bounds
-            var postCardAspectRation = (1.0 * Definitions.pcHeightMM) / Definitions.pcWidthMM;
+            var postCardAspectRatio = (1.0 * Definitions.pcHeightMM) / Definitions.pcWidthMM;
 
             float drawingWidth = canvasInfo.Width;
             float drawingHeight = canvasInfo.Height;
@@ -138,13 +138,13 @@ namespace AppStandard
             // The aspect value is height/width. The box keeps that ratio and fits inside the
             // canvas. For example, with a ratio of 0.75 and a 300x600 canvas, 0.5 < 0.75, so the
             // height becomes 300 / 0.75 = 400.
-            if ((1.0 * drawingWidth / drawingHeight) < postCardAspectRation)
+            if ((1.0 * drawingWidth / drawingHeight) < postCardAspectRatio)
             {
-                drawingHeight = drawingWidth / (float)postCardAspectRation;
+                drawingHeight = drawingWidth / (float)postCardAspectRatio;
             }
             else
             {
-                drawingWidth = drawingHeight * (float)postCardAspectRation;
+                drawingWidth = drawingHeight * (float)postCardAspectRatio;
             }
 
             // The box is centred horizontally and aligned to the top. Right and bottom are reduced
@@ -293,19 +293,19 @@ namespace AppStandard
             var generatedBitmap = PreviewGenerator.ResetOrientation(renderedBitmap, ExifLib.ExifOrientation.RightTop);
 
             // calculate the bounds
-            var postCardAspectRation = (1.0 * Definitions.pcHeightMM) / Definitions.pcWidthMM;
+            var postCardAspectRatio = (1.0 * Definitions.pcHeightMM) / Definitions.pcWidthMM;
 
             float drawingWidth = canvasInfo.Width;
             float drawingHeight = canvasInfo.Height;
 
             // Same fitting as on the front side; keep both in step.
-            if ((1.0 * drawingWidth / drawingHeight) < postCardAspectRation)
+            if ((1.0 * drawingWidth / drawingHeight) < postCardAspectRatio)
             {
-                drawingHeight = drawingWidth / (float)postCardAspectRation;
+                drawingHeight = drawingWidth / (float)postCardAspectRatio;
             }
             else
             {
-                drawingWidth = drawingHeight * (float)postCardAspectRation;
+                drawingWidth = drawingHeight * (float)postCardAspectRatio;
             }
 
             var destination = new SKRect((canvasInfo.Width - drawingWidth) / 2, 0, (canvasInfo.Width - drawingWidth) / 2 + drawingWidth - 1, drawingHeight - 1);

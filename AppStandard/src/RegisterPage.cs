@@ -194,7 +194,7 @@ namespace AppStandard
             grid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(25) });
             grid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(50) });
 
-            var overviewLabel1 = new Label
+            var overviewLabel = new Label
             {
                 FontSize = 12,
                 Margin = new Thickness(5, 0, 0, 0),
@@ -203,8 +203,8 @@ namespace AppStandard
             // The overview text and the register button span all three columns. The switches sit
             // in column 0 and the link texts in column 1, while column 2 (Star) takes up the
             // remaining width.
-            Grid.SetColumnSpan(overviewLabel1, 3);
-            AddToGrid(grid, overviewLabel1, 0, 0);
+            Grid.SetColumnSpan(overviewLabel, 3);
+            AddToGrid(grid, overviewLabel, 0, 0);
 
             var agbSwitch = new Switch
             {

@@ -1271,12 +1271,12 @@ namespace AppStandard
             // mm gives 105 / 148 ≈ 0.709.
             double stretchFactor = ((pcHeightMM  * dpi / 25.4)/ pcWidth);
 
-            double screenWith = App.DisplayScreenWidth;
+            double screenWidth = App.DisplayScreenWidth;
             // The canvas always fills the screen width, and its height follows the ratio. With the
             // ratio above, a 360-wide screen gives a height of about 255.4.
-            double screenHeight = screenWith * stretchFactor;
+            double screenHeight = screenWidth * stretchFactor;
       
-            this.LayoutBounds = new Xamarin.Forms.Rectangle(0,0,screenWith,screenHeight);
+            this.LayoutBounds = new Xamarin.Forms.Rectangle(0,0,screenWidth,screenHeight);
             this.BackgroundImage = String.Empty;
         }
 

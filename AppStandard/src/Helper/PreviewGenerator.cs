@@ -645,9 +645,9 @@ namespace AppStandard.Helper
                 IsAntialias = true,
                 FilterQuality = SKFilterQuality.High
             };
-            var destrectnew = new SKRect(qrcodegap, qrcodeControlVGap, qrcodegap + qrcodeControlHeight, qrcodeControlVGap + qrcodecontrolwidth);
+            var qrCodeDestRect = new SKRect(qrcodegap, qrcodeControlVGap, qrcodegap + qrcodeControlHeight, qrcodeControlVGap + qrcodecontrolwidth);
 
-            canvas.DrawRect(destrectnew, removeFillpaint);//Draw a white Rectagle with no border to clear old QR Code
+            canvas.DrawRect(qrCodeDestRect, removeFillpaint);//Draw a white Rectagle with no border to clear old QR Code
 
             var destRect = new SKRect(qrcodegap, qrcodeControlVGap, qrcodegap + qrcodeControlHeight,
                                             qrcodeControlVGap + qrcodecontrolwidth);
